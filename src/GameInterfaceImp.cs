@@ -1,0 +1,36 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+using DG.Tweening;
+using UnityEngine.Advertisements;
+
+public class GameInterfaceImp : GameInterface {
+
+    public override void AddCoins(int coins) {
+        // Outside the Garage the reward resumes the lost run: countdown and car audio come back
+        // on, the over panel hides and play continues.
+        if (SceneManager.GetActiveScene().name != "Garage") {
+            GamePlay.Instance.countDown.enabled = true;
+            GameMgr.Instance.lineCarControl.lineCarAudio.source.enabled = true;
+            GameMgr.Instance.GamePause(true);
+            ViewPresenterMono<OverViewPresenter, OverView>.Instance.HidePanel();
+            GameMgr.Instance.CotinueGame();
+        } else {
+            // In the Garage, isGetCoins chooses the given coins or one ticket; coins is ignored
+            // for a ticket.
+            if (GameMgr.Instance.isGetCoins) {
+                PlayerManager.Instance.AddCoins(coins);
+                ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Got " + coins + " Coins.");
+                ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.UpdateCoin();
+                ViewPresenterMono<MapViewPresenter, MapView>.Instance.UpdateCoins();
+            } else {
+                PlayerManager.Instance.AddTickets(1);
+                ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Got " + 1 + " Ticket.");
+                ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.UpdateTickets();
+                ViewPresenterMono<MapViewPresenter, MapView>.Instance.UpdateTickets();
+            }
+        }
+
+    }
+
+}

@@ -1,0 +1,37 @@
+using System;
+
+public class ShareViewPresenter : ViewPresenterMono<ShareViewPresenter, ShareView>
+{
+    private ShareView shareView;
+
+    protected override void InitPanel()
+    {
+        base.InitPanel();
+        shareView = ViewComponent as ShareView;
+    }
+
+    public void ShowPanelAndMore()
+    {
+        // The panel is shown first, then its yes/no buttons are hidden.
+        ShowPanel();
+        shareView.HideYesNo();
+    }
+
+    protected override void Execute(ViewEvent ve, object o)
+    {
+        switch (ve)
+        {
+            case ViewEvent.Game1:
+
+                break;
+            case ViewEvent.Game2:
+
+                break;
+            default:
+                // Any event other than Game1 or Game2 throws, so no click sound plays for it.
+                throw new ArgumentOutOfRangeException();
+        }
+
+        SoundManager.Instance.PlayAudio(MusicName.click);
+    }
+}
