@@ -54,7 +54,10 @@ public class Ads : MonoBehaviour
     public bool showAdMobInterstitialOnly(Action action)
     {
         this.preTime = Time.time;
-
+        if (action != null)
+        {
+            action();
+        }
         return false;
     }
 

@@ -39,11 +39,10 @@ public class Bonus : MonoBehaviour {
         float time = 0f;
         float speed = UnityEngine.Random.Range(400, 600);
         float speedNow = 0;
-        // Spin length is 7 to 10 units of accumulated deltaTime, not seconds, because each loop
-        // pass waits a full second before adding one frame's deltaTime.
+        // Spin length is 7 to 10 seconds: each loop pass waits one frame and adds its deltaTime.
         int v = UnityEngine.Random.Range(7, 11);
         while (time <= v) {
-            yield return new WaitForSeconds(1f);
+            yield return null;
             time += Time.deltaTime;
             // The curve is evaluated over 0..1 of the spin; subtracting 1 makes the speed negative
             // while the curve is below 1, so a curve ending at 1 brings the reel to a stop.
@@ -84,7 +83,7 @@ public class Bonus : MonoBehaviour {
         float speedNow = 0;
         int v = UnityEngine.Random.Range(7, 11);
         while (time <= v) {
-            yield return new WaitForSeconds(1f);
+            yield return null;
             time += Time.deltaTime;
             speedNow = (ac.Evaluate((time / ((float)v))) - 1) * speed;
             for (int i = 0; i < imgBonus.Length; i++) {
@@ -128,10 +127,9 @@ public class Bonus : MonoBehaviour {
         }
         time = 0;
         yield return new WaitForSeconds(1.5f);
-        // Each pass waits one second but adds a single frame's deltaTime, so the return trip takes
-        // many seconds.
+        // Each pass waits one frame and adds its deltaTime, so the return trip takes half a second.
         while (time <= 0.5f) {
-            yield return new WaitForSeconds(1f);
+            yield return null;
             time += Time.deltaTime;
             rct.position = Vector3.Lerp(cpos, pos, time * 2);
             rct.localScale = Vector3.Lerp(rct.localScale, Vector3.one, time * 2);

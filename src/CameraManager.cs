@@ -17,6 +17,7 @@ public class CameraManager : MonoBehaviour {
     void Start()
     {
         cameraManager = this;
+        StartCoroutine(OnAwake());
     }
 
     // Use this for initialization
@@ -62,7 +63,9 @@ public class CameraManager : MonoBehaviour {
     }
 
     public void ActivateCam (CameraType camType) {
-       
+        foreach (KeyValuePair<CameraType, Camera> pair in Cams) {
+            pair.Value.enabled = pair.Key == camType;
+        }
     }
 
     void OnDestroy() {

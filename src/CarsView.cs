@@ -284,9 +284,9 @@ public class CarsView : ViewMono {
         TextDict[txtNextAcc].text   = car.NextAcc.ToString();
         // Levels are zero-based, so level 0 is shown as LV1.
         TextDict[txtSpeedLevel].text = "LV" + (car.SpeedLevel + 1);
-        TextDict[txtBrakeLevel].text = "LV" + (car.SpeedLevel + 1);
-        TextDict[txtFuelLevel].text  = "LV" + (car.SpeedLevel + 1);
-        TextDict[txtAccLevel].text   = "LV" + (car.SpeedLevel + 1);
+        TextDict[txtBrakeLevel].text = "LV" + (car.BrakeLevel + 1);
+        TextDict[txtFuelLevel].text  = "LV" + (car.FuelLevel + 1);
+        TextDict[txtAccLevel].text   = "LV" + (car.AccLevel + 1);
 
 
         // An upgrade cost of 0 is treated as the top level, and the label shows MAX instead of a

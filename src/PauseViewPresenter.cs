@@ -20,6 +20,9 @@ public class PauseViewPresenter : ViewPresenterMono<PauseViewPresenter, PauseVie
 
                 break;
 
+            case ViewEvent.Resume:
+                ResumeGame();
+                break;
             case ViewEvent.Sound:
                 SetManager.Instance.SoundMute = !SetManager.Instance.SoundMute;
                 ViewComponent.UpdateSound(SetManager.Instance.SoundMute);

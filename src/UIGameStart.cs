@@ -105,8 +105,6 @@ public class UIGameStart : MonoBehaviour
                     yield return new WaitForSeconds(0.1f);
                     Txtovertake.text += "N ";
                     yield return new WaitForSeconds(0.1f);
-                    Txtovertake.text += "N ";
-                    yield return new WaitForSeconds(0.1f);
                     Txtovertake.text += "<color=#28ff00ff>" + MapManager.Instance.currentMap.passTime + "</color>";
                     yield return new WaitForSeconds(0.1f);
                     Txtovertake.text += " S";

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Base class of the traffic cars (CarAI).
+/// </summary>
+public class AI : MonoBehaviour
+{
+}
