@@ -55,6 +55,12 @@ public static partial class Host
             Under("-imgSign", Seq("btnSign", 0, 3) + Seq("txtSign", 0, 3) + Seq("-imgGetSign", 0, 3) + "btnSignClose") +
             Under("-imgBonus/Bonus", Seq("imgBonus", 0, 6) + "check btnBonusStart btnBonusBack btnBonusClose"));
         for (int i = 0; i < 7; i++) Named("imgBonus" + i).transform.localPosition = new Vector3((i - 3) * 100, 0, 0);
+        // The swatches' tints, the paint each previews: red, purple, pink, deep blue, white, green, brown, yellow,
+        // black, sky blue.
+        var swatches = new[] { new Color(1, 0, 0), new Color(0.5f, 0, 0.5f), new Color(1, 0.4f, 0.7f), new Color(0, 0, 0.55f),
+            Color.white, new Color(0, 0.6f, 0), new Color(0.55f, 0.27f, 0.07f), new Color(1, 0.92f, 0.02f), new Color(0, 0, 0),
+            new Color(0.53f, 0.81f, 0.92f) };
+        for (int i = 0; i < 10; i++) Named("btnColor" + (i + 1)).GetComponent<Image>().color = swatches[i];
         Add<Bonus>(Named("Bonus"), new
         {
             btnBack = Named("btnBonusBack").GetComponent<Button>(),
