@@ -404,6 +404,7 @@ public class MapView : ViewMono
         imgSelectModePanel.gameObject.SetActive(true);
         imgSelectScenePanel.gameObject.SetActive(false);
         imgMaps.gameObject.SetActive(false);
+        imgMapInfo.gameObject.SetActive(false);
 
         ImgDict[imgType].gameObject.SetActive(false);
 

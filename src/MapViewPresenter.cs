@@ -261,6 +261,7 @@ public class MapViewPresenter : ViewPresenterMono<MapViewPresenter,MapView> {
 		//玩家可以进入的最高等级地图
 		MapManager.Instance.currentMap=MapManager.Instance.mapList[index];
 
+		ViewComponent.btnPlayy.interactable=!MapManager.Instance.currentMap.Locked;
 		ViewComponent.ShowMap(MapManager.Instance.currentMap);
 		//转移汽车图片
 		ViewComponent.imgcar.transform.position=ViewComponent.selectMapImgs[index].transform.position;
