@@ -28,6 +28,11 @@ public static partial class Host
             Resources.Add("Prop/Prop" + i, Prefab(() => Box(Obj("Prop" + i), "Prop", true, new Vector3(2, 2, 2),
                 (TriggerProp p) => p.type = i)));
         addTime = Prefab(() => Box(Obj("AddTime"), "AddTime", true, new Vector3(2, 2, 2), typeof(AddTime)));
+        // The layer matrix: the time pickup (9) adds time once, touched by the player's body alone,
+        // not by its near-miss and head-on triggers (8) nor by the traffic (10).
+        addTime.layer = 9;
+        Physics.IgnoreLayerCollision(9, 8);
+        Physics.IgnoreLayerCollision(9, 10);
 
         SceneManager.AddScene("Garage", () => Scene(Garage));
         for (int i = 0; i < 4; i++)
@@ -201,9 +206,11 @@ public static partial class Host
         Obj("backCamera", root).AddComponent<Camera>();
         Obj("flame", root, new Vector3(0, 0, -2.5f));
         Obj("ps", root).AddComponent<ParticleSystem>();
-        Box(Obj("TriggerScore", root), null, true, new Vector3(6, 2, 8), typeof(TriggerScore)).AddComponent<AudioSource>();
-        Box(Obj("TriggerStarFont", root), null, true, new Vector3(1.6f, 1, 2), typeof(TriggerStarFont))
-            .GetComponent<BoxCollider>().center = new Vector3(0, 0, 2.5f);
+        var score = Box(Obj("TriggerScore", root), null, true, new Vector3(6, 2, 8), typeof(TriggerScore));
+        score.AddComponent<AudioSource>();
+        var front = Box(Obj("TriggerStarFont", root), null, true, new Vector3(1.6f, 1, 2), typeof(TriggerStarFont));
+        front.GetComponent<BoxCollider>().center = new Vector3(0, 0, 2.5f);
+        score.layer = front.layer = 8;
         Add<PlayShare>(root);
         Add<LineCarControl>(root, new
         {

@@ -1,6 +1,7 @@
 // Stand-in for Unity's physics (Collider, BoxCollider, Rigidbody, Collision, RaycastHit, Physics):
-// no forces and no gravity; rigidbodies move by their velocity, box overlaps raise the trigger and
-// collision messages, and Raycast finds the nearest box on the masked layers.
+// no forces and no gravity; rigidbodies move by their velocity and are kept out of static colliders,
+// box overlaps raise the trigger and collision messages (none between layers set to ignore each
+// other), and Raycast finds the nearest box on the masked layers.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -114,6 +115,16 @@ namespace UnityEngine
         static List<Collider> Active() =>
             Engine.LiveComponents().OfType<Collider>().Where(c => c.enabled && c.gameObject.activeInHierarchy).ToList();
 
+        static readonly HashSet<(int, int)> ignoredLayers = new HashSet<(int, int)>();
+        static (int, int) Layers(int a, int b) => (Math.Min(a, b), Math.Max(a, b));
+
+        /// <summary>The layer collision matrix: colliders on two layers that ignore each other never touch.</summary>
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        {
+            if (ignore) ignoredLayers.Add(Layers(layer1, layer2));
+            else ignoredLayers.Remove(Layers(layer1, layer2));
+        }
+
         /// <summary>Moves the bodies, then sends enter/stay/exit for the overlaps that began, kept or ended.</summary>
         internal static void Simulate(float dt)
         {
@@ -129,7 +140,8 @@ namespace UnityEngine
                 {
                     Collider a = colliders[i], b = colliders[j];
                     Rigidbody ra = bodies[i], rb = bodies[j];
-                    if (a.gameObject == b.gameObject || (ra != null && ra == rb)) continue;
+                    if (a.gameObject == b.gameObject || (ra != null && ra == rb)
+                        || ignoredLayers.Contains(Layers(a.gameObject.layer, b.gameObject.layer))) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
                     bool eligible = trigger ? ra != null || rb != null
                                             : (ra != null && !ra.isKinematic) || (rb != null && !rb.isKinematic);
@@ -137,7 +149,11 @@ namespace UnityEngine
                     var (bmin, bmax) = bounds[j];
                     if (eligible && amin.x <= bmax.x && bmin.x <= amax.x && amin.y <= bmax.y && bmin.y <= amax.y
                         && amin.z <= bmax.z && bmin.z <= amax.z)
+                    {
                         now[(a, b)] = trigger;
+                        if (!trigger && (ra == null) != (rb == null))
+                            PushOut(ra ?? rb, ra != null ? bounds[i] : bounds[j], ra != null ? bounds[j] : bounds[i]);
+                    }
                 }
 
             var before = contacts;
@@ -150,6 +166,20 @@ namespace UnityEngine
             }
             foreach (var (pair, trigger) in now)
                 Send(pair, trigger, before.TryGetValue(pair, out bool t) && t == trigger ? "Stay" : "Enter");
+        }
+
+        /// <summary>
+        /// As Unity's solver does, a moving body is kept out of a static collider it runs into (a
+        /// wall): it goes back along the axis of least overlap to touching, so the contact stays on.
+        /// </summary>
+        static void PushOut(Rigidbody body, (Vector3 min, Vector3 max) a, (Vector3 min, Vector3 max) b)
+        {
+            static float Depth(float amin, float amax, float bmin, float bmax) =>
+                bmax - amin < amax - bmin ? bmax - amin : bmin - amax;
+            float x = Depth(a.min.x, a.max.x, b.min.x, b.max.x), y = Depth(a.min.y, a.max.y, b.min.y, b.max.y),
+                z = Depth(a.min.z, a.max.z, b.min.z, b.max.z);
+            float ax = Math.Abs(x), ay = Math.Abs(y), az = Math.Abs(z);
+            body.transform.position += ax <= ay && ax <= az ? new Vector3(x, 0, 0) : ay <= az ? new Vector3(0, y, 0) : new Vector3(0, 0, z);
         }
 
         static void Send((Collider a, Collider b) pair, bool trigger, string phase)
