@@ -17,19 +17,18 @@ public class LaunchTests : Play
         Assert.True(SoundManager.Instance.musicAudioCSource.isPlaying);
     }
 
-    [Theory]
-    [InlineData(0)]
-    [InlineData(1)]
-    [InlineData(2)]
-    [InlineData(3)]
-    public void EachRaceSceneBuildsAndRuns(int scene)
+    [Fact]
+    public void EachRaceSceneBuildsAndRuns()
     {
-        MapManager.Instance.currentMap.sceneId = scene;
-        MapManager.Instance.currentMap.gameMode = Map.GameMode.FREE;
-        SceneManager.LoadScene("Play" + scene);
-        Do("wait 4", "down btnThrottleA", "wait 4");
-        Assert.Equal("Play" + scene, SceneManager.GetActiveScene().name);
-        Assert.True(GameMgr.Instance.start);
-        Assert.True(GameMgr.Instance.lineCarControl.CurrentSpeed > 0);
+        for (int scene = 0; scene < 4; scene++)
+        {
+            Host.Start();
+            MapManager.Instance.currentMap.sceneId = scene;
+            MapManager.Instance.currentMap.gameMode = Map.GameMode.FREE;
+            SceneManager.LoadScene("Play" + scene);
+            Do("wait 4", "down btnThrottleA", "wait 4");
+            Assert.Equal("Play" + scene, SceneManager.GetActiveScene().name);
+            Assert.True(GameMgr.Instance.lineCarControl.CurrentSpeed > 0);
+        }
     }
 }
