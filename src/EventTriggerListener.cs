@@ -16,12 +16,7 @@ public class EventTriggerListener : MonoBehaviour, IPointerClickHandler, IPointe
     /// </summary>
     public static EventTriggerListener Get(GameObject go)
     {
-        EventTriggerListener listener = go.GetComponent<EventTriggerListener>();
-        if (listener == null)
-        {
-            listener = go.AddComponent<EventTriggerListener>();
-        }
-        return listener;
+        return go.GetOrCreateComponent<EventTriggerListener>();
     }
 
     public void OnPointerClick(PointerEventData eventData)
