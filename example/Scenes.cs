@@ -69,7 +69,7 @@ public static partial class Host
         Add<Bonus>(Named("Bonus"), new
         {
             btnBack = Named("btnBonusBack").GetComponent<Button>(),
-            ac = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)),
+            ac = new AnimationCurve(new Keyframe(0, 2), new Keyframe(1, 1)),
             ac2 = new AnimationCurve(new Keyframe(0, 0.5f), new Keyframe(0.5f, 0.75f), new Keyframe(1, 0.5f)),
         });
 

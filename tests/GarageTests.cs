@@ -133,16 +133,17 @@ public class GarageTests : Play
     [Fact]
     public void BonusSpendsATicketSpinsAndPaysThePrizeUnderTheMarker()
     {
+        UnityEngine.Random.InitState(3);
         Do("click btnBonus", "click btnBonusStart");
         Assert.Equal("1", Text("txtTickets"));
         Assert.Contains("btnBonusStart (off)", Do("show"));
         Do("wait 15");
         Assert.Contains("btnBonusStart", Do("show").Split('\n').Select(l => l.TrimEnd('\r')));
         var bonus = CarsViewPresenter.Instance.ViewComponent.bonus;
-        int index = 0;
-        for (int i = 0; i < bonus.imgBonus.Length; i++)
-            if (Vector3.Distance(bonus.check.transform.position, bonus.imgBonus[i].transform.position)
-                < Vector3.Distance(bonus.check.transform.position, bonus.imgBonus[index].transform.position)) index = i;
+        // The tile that stopped under the marker, within half a tile's width of it.
+        int index = Array.FindIndex(bonus.imgBonus, t => Vector3.Distance(bonus.check.transform.position, t.transform.position)
+            <= t.rectTransform.sizeDelta.x / 2);
+        Assert.NotEqual(-1, index);
         var prize = new[] { (500, 0), (100, 0), (0, 1), (5000, 0), (1000, 0), (0, 2), (500, 0) }[index];
         Assert.Equal((5000 + prize.Item1, 1 + prize.Item2), (P.Coins, P.Tickets));
         Assert.Equal(P.Coins.ToString(), Text("txtPlayerCoin"));
