@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
-using UnityEngine.Events;
 
 namespace UnityEngine
 {
@@ -33,7 +32,6 @@ namespace UnityEngine
             }
             gameObjects.Clear();
             Changed();
-            AndroidJavaClass.Calls.Clear();
             pendingDestroy.Clear();
             coroutines.Clear();
             held.Clear();
@@ -62,7 +60,6 @@ namespace UnityEngine
         {
             SceneManagement.SceneManager.ApplyPendingLoad();
             Time.frameCount++;
-            Time.unscaledDeltaTime = 0.02f;
             Time.deltaTime = 0.02f * Time.timeScale;
             time += Time.deltaTime;
 
@@ -76,8 +73,7 @@ namespace UnityEngine
             foreach (var mb in behaviours)
                 if (!mb.destroyed && mb.started && mb.isActiveAndEnabled) Call(mb, "Update");
             foreach (var c in coroutines.ToList())
-                if (!c.done && !c.atEndOfFrame && Time.frameCount >= c.resumeFrame && time >= c.resumeAt - 1e-5
-                    && (c.waitingFor == null || c.waitingFor.done))
+                if (!c.done && !c.atEndOfFrame && Time.frameCount >= c.resumeFrame && time >= c.resumeAt - 1e-5)
                     Advance(c);
             foreach (var mb in behaviours)
                 if (!mb.destroyed && mb.started && mb.isActiveAndEnabled) Call(mb, "LateUpdate");
@@ -243,8 +239,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = owner };
-            c.stack.Push(routine);
+            var c = new Coroutine { owner = owner, routine = routine };
             coroutines.Add(c);
             Advance(c);
             return c;
@@ -261,35 +256,23 @@ namespace UnityEngine
 
         static void Advance(Coroutine c)
         {
-            c.waitingFor = null;
-            while (!c.done)
+            bool more;
+            try { more = c.routine.MoveNext(); }
+            catch
             {
-                var top = c.stack.Peek();
-                bool more;
-                try { more = top.MoveNext(); }
-                catch
-                {
-                    c.done = true;
-                    throw;
-                }
-                if (c.done) return;
-                if (!more)
-                {
-                    c.stack.Pop();
-                    if (c.stack.Count == 0) c.done = true;
-                    continue;
-                }
-                c.resumeAt = 0;
-                c.resumeFrame = Time.frameCount + 1;
-                switch (top.Current)
-                {
-                    case IEnumerator nested: c.stack.Push(nested); continue;
-                    case WaitForSeconds w: c.resumeAt = time + w.seconds; break;
-                    case WaitForEndOfFrame: c.atEndOfFrame = true; break;
-                    case Coroutine other: c.waitingFor = other; break;
-                }
+                c.done = true;
+                throw;
+            }
+            if (c.done) return;
+            if (!more)
+            {
+                c.done = true;
                 return;
             }
+            c.resumeAt = 0;
+            c.resumeFrame = Time.frameCount + 1;
+            if (c.routine.Current is WaitForSeconds w) c.resumeAt = time + w.seconds;
+            else if (c.routine.Current is WaitForEndOfFrame) c.atEndOfFrame = true;
         }
 
         // ---- Instantiate -------------------------------------------------------------------
@@ -373,7 +356,6 @@ namespace UnityEngine
                     var l = (IList)Activator.CreateInstance(value.GetType());
                     foreach (var item in list) l.Add(Remap(item, map));
                     return l;
-                case UnityEventBase e: return Activator.CreateInstance(e.GetType());
                 default: return value;
             }
         }

@@ -2,7 +2,6 @@
 // Material, Sprite, Texture2D, ParticleSystem): they keep their settings and play state
 // only; nothing is heard or drawn.
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -34,12 +33,7 @@ namespace UnityEngine
 
     public class AudioListener : Behaviour { }
 
-    public class Camera : Behaviour
-    {
-        /// <summary>The first enabled camera tagged "MainCamera" on an active object.</summary>
-        public static Camera main =>
-            Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.gameObject.tag == "MainCamera");
-    }
+    public class Camera : Behaviour { }
 
     public class Material : Object
     {

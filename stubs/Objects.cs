@@ -103,19 +103,9 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
             Engine.Tree(this).Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
 
-        /// <summary>An active, live scene object by name or by the end of its path ("a/b").</summary>
-        public static GameObject Find(string name)
-        {
-            var parts = name.Trim('/').Split('/');
-            return Engine.SceneObjects().FirstOrDefault(g => g.activeInHierarchy && MatchesPath(g.transform, parts, name.StartsWith("/")));
-        }
-
-        static bool MatchesPath(Transform t, string[] parts, bool fromRoot)
-        {
-            for (int i = parts.Length - 1; i >= 0; i--, t = t.parent)
-                if (t == null || t.name != parts[i]) return false;
-            return !fromRoot || t == null;
-        }
+        /// <summary>An active, live scene object by name.</summary>
+        public static GameObject Find(string name) =>
+            Engine.SceneObjects().FirstOrDefault(g => g.activeInHierarchy && g.name == name);
     }
 
     public class Component : Object
@@ -129,7 +119,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => owner.GetComponent<T>();
         public Component GetComponent(Type type) => owner.GetComponent(type);
-        public T[] GetComponents<T>() => owner.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => owner.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => owner.GetComponentsInChildren<T>(includeInactive);
     }
@@ -157,35 +146,29 @@ namespace UnityEngine
         internal bool awoken, onEnableCalled, started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(c => c == routine);
-        public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(c => c.owner == this && c.Runs(routine));
         /// <summary>Stops this behaviour's coroutines whose iterator method has that name.</summary>
         public void StopCoroutine(string methodName) => Engine.StopCoroutines(c => c.owner == this && c.MethodName == methodName);
-        public void StopAllCoroutines() => Engine.StopCoroutines(c => c.owner == this);
     }
 
-    /// <summary>A running coroutine: a stack of nested enumerators.</summary>
+    /// <summary>A running coroutine: its enumerator and when it resumes.</summary>
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal IEnumerator routine;
         internal double resumeAt;
         internal int resumeFrame;
         internal bool atEndOfFrame;
-        internal Coroutine waitingFor;
         internal bool done;
 
         internal string MethodName
         {
             get
             {
-                var n = stack.Count > 0 ? stack.Last().GetType().Name : "";
+                var n = routine.GetType().Name;
                 int open = n.IndexOf('<'), close = n.IndexOf('>');
                 return open >= 0 && close > open ? n.Substring(open + 1, close - open - 1) : n;
             }
         }
-
-        internal bool Runs(IEnumerator e) => stack.Count > 0 && ReferenceEquals(stack.Last(), e);
     }
 
     public class YieldInstruction { }

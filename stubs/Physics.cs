@@ -119,11 +119,7 @@ namespace UnityEngine
         static (int, int) Layers(int a, int b) => (Math.Min(a, b), Math.Max(a, b));
 
         /// <summary>The layer collision matrix: colliders on two layers that ignore each other never touch.</summary>
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
-        {
-            if (ignore) ignoredLayers.Add(Layers(layer1, layer2));
-            else ignoredLayers.Remove(Layers(layer1, layer2));
-        }
+        public static void IgnoreLayerCollision(int layer1, int layer2) => ignoredLayers.Add(Layers(layer1, layer2));
 
         /// <summary>Moves the bodies, then sends enter/stay/exit for the overlaps that began, kept or ended.</summary>
         internal static void Simulate(float dt)

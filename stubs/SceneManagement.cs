@@ -9,7 +9,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
     }
 
     public static class SceneManager
@@ -22,7 +21,7 @@ namespace UnityEngine.SceneManagement
         public static void AddScene(string name, Action build) => scenes.Add((name, build));
 
         public static Scene GetActiveScene() =>
-            active < 0 ? new Scene { buildIndex = -1 } : new Scene { name = scenes[active].name, buildIndex = active };
+            active < 0 ? new Scene() : new Scene { name = scenes[active].name };
 
         public static void LoadScene(int sceneBuildIndex)
         {

@@ -12,7 +12,6 @@ namespace UnityEngine
         /// <summary>Scaled game time in seconds; advanced by Engine.Step.</summary>
         public static float time => (float)Engine.time;
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1;
         public static int frameCount { get; internal set; }
     }
@@ -134,15 +133,12 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>There is no Android here: static calls are only recorded, as "class.method".</summary>
+    /// <summary>There is no Android here: static calls do nothing.</summary>
     public class AndroidJavaClass : IDisposable
     {
-        public static readonly List<string> Calls = new List<string>();
-        readonly string className;
+        public AndroidJavaClass(string className) { }
 
-        public AndroidJavaClass(string className) { this.className = className; }
-
-        public void CallStatic(string methodName, params object[] args) => Calls.Add(className + "." + methodName);
+        public void CallStatic(string methodName, params object[] args) { }
         public void Dispose() { }
     }
 }

@@ -9,9 +9,7 @@ namespace UnityEngine.Events
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
 
-    public abstract class UnityEventBase { }
-
-    public class UnityEvent : UnityEventBase
+    public class UnityEvent
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => listeners.Add(call);
@@ -21,7 +19,7 @@ namespace UnityEngine.Events
         }
     }
 
-    public class UnityEvent<T0> : UnityEventBase
+    public class UnityEvent<T0>
     {
         readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) => listeners.Add(call);
@@ -83,10 +81,9 @@ namespace UnityEngine.UI
 
     public class Selectable : UIBehaviour
     {
-        Image targetImage;
         public bool interactable = true;
-        /// <summary>The target image: the Image on the same object unless set.</summary>
-        public Image image { get => targetImage ?? GetComponent<Image>(); set => targetImage = value; }
+        /// <summary>The target image: the Image on the same object.</summary>
+        public Image image => GetComponent<Image>();
     }
 
     public class Button : Selectable, IPointerClickHandler
