@@ -118,11 +118,10 @@ public class GameMgr
     public void LoadMaps()
     {
         map = MapManager.Instance.currentMap;
-        GameState = GameState.PLAY;
         miss = yellow = green = blue = 0;
         dis = highSpeed = currentSpeed = 0;
         paidCoins = paidExp = 0;
-        addTime = useFull = breforTen = false;
+        addTime = breforTen = false;
         crashCar = null;
 
         // roadWay holds the route objects: 0 one-way, 1 two-way.
@@ -132,8 +131,6 @@ public class GameMgr
         }
         uSkyManager.Instace.Timeline = weatherTimeline[map.weather];
 
-        aiNum = 10;
-        aiSpeed = 15;
         policeCar = Object.FindObjectOfType<PoliceCar>();
         police = policeCar != null;
         if (police)
