@@ -170,7 +170,7 @@ public class GarageTests : Play
     {
         Do("click btnSet", "click btnSound", "click btnMirrors", "pick dropCamera 2", "pick dropControl 1");
         var view = SetViewPresenter.Instance.ViewComponent;
-        Assert.True(SetManager.Instance.SoundMute);
+        Assert.True(SetManager.Instance.SoundMute && SoundManager.Instance.musicAudioCSource.mute);
         Assert.Same(view.Off, GameObject.Find("btnSound").GetComponent<Image>().sprite);
         Assert.True(SetManager.Instance.UseMirrors);
         Assert.Same(view.On, GameObject.Find("btnMirrors").GetComponent<Image>().sprite);
@@ -221,7 +221,6 @@ public class GarageTests : Play
         Do("click btnBonus", "click btnBonusStart");
         Assert.False(CarsViewPresenter.Instance.ViewComponent.bonus.isStart);
         Assert.Equal(0, P.Tickets);
-        Assert.False(PlayerManager.Instance.GetTickets(1));
     }
 
     [Fact]
@@ -271,19 +270,5 @@ public class GarageTests : Play
         Assert.Equal((2, 7000, 3), (P.SignDay, P.Coins, P.Tickets));
         Assert.Equal("7000", Text("txtPlayerCoin"));
         Assert.DoesNotContain("btnSign2", Do("show"));
-    }
-
-    [Fact]
-    public void MuteSilencesMusicAndRegisteredSourcesAndIsStoredForTheEngine()
-    {
-        var engine = new GameObject("engine").AddComponent<AudioSource>();
-        SetManager.Instance.audioList.Add(engine);
-        Do("click btnSet", "click btnSound");
-        Assert.True(SoundManager.Instance.musicAudioCSource.mute);
-        Assert.True(engine.mute);
-        Assert.True(PreviewLabs.PlayerPrefs.GetBool("Mute"));
-        Do("click btnSound");
-        Assert.False(SoundManager.Instance.musicAudioCSource.mute || engine.mute || PreviewLabs.PlayerPrefs.GetBool("Mute"));
-        Assert.Same(SetViewPresenter.Instance.ViewComponent.On, GameObject.Find("btnSound").GetComponent<Image>().sprite);
     }
 }

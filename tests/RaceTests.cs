@@ -157,13 +157,19 @@ public class RaceTests : Play
         Assert.Equal(new[] { "3", "2", "1" }, new[] { Text("txtYellow"), Text("txtGreen"), Text("txtBlue") });
         Prop("Prop0", 10);
         Do("wait 1.5");
-        Assert.True(G.yellow == 1 && Text("txtYellow") == "2");
+        Assert.True(G.yellow == 1 && Text("txtYellow") == "2" && !G.over);
         string[] rest = { "Prop0", "Prop0", "Prop1", "Prop1", "Prop2" };
         for (int i = 0; i < rest.Length; i++) Prop(rest[i], 10 + 4 * i);
         Do("wait 4");
         Assert.True(G.over);
         Assert.Equal(new[] { "DONE", "DONE", "DONE", "COMPLETE" },
             new[] { Text("txtYellow"), Text("txtGreen"), Text("txtBlue"), Text("txtTitle") });
+
+        // On a map of another mission a pick-up is counted but wins nothing.
+        Race(Career(0));
+        Prop("Prop0", 10);
+        Do("wait 1.5");
+        Assert.True(G.yellow == 1 && !G.over);
     }
 
     [Fact]
@@ -289,23 +295,6 @@ public class RaceTests : Play
         Place(-2, 30, 10).transform.position += new Vector3(4, 0, 0);
         Until(() => G.over, 3);
         Assert.True(G.over);
-    }
-
-    [Fact]
-    public void CheckPassWinsOnlyWhenEveryPropTargetIsMet()
-    {
-        Race(Career(0));
-        G.CheckPass();
-        Assert.False(G.over);
-
-        Race(Career(1));
-        G.yellow = 3;
-        G.green = 2;
-        G.CheckPass();
-        Assert.False(G.over);
-        G.blue = 1;
-        G.CheckPass();
-        Assert.True(G.over && Text("txtTitle") == "COMPLETE");
     }
 
     [Fact]

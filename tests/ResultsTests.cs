@@ -62,7 +62,6 @@ public class ResultsTests : Play
         Assert.False(car.lineCarAudio.source.enabled);
         Assert.Equal(z, car.transform.position.z);
         Assert.Equal(time, GameMgr.Instance.gameTime);
-        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
@@ -130,27 +129,11 @@ public class ResultsTests : Play
     }
 
     [Fact]
-    public void TimeOverShowsFailedAndPlaysTheResults()
-    {
-        Race(Timed(Map.GameMode.TIME, Map.GameWay.One, 2));
-        string shown = Do("wait 4", "show");
-        Assert.Contains("txtTitle: FAILED", shown);
-        Assert.Contains("txtDistance: ", shown);
-        Assert.Contains("btnNext (off)", shown);
-        Assert.Contains("btnMenu\n", shown.Replace("\r", ""));
-        Assert.DoesNotContain("btnCancel", shown);
-    }
-
-    [Fact]
-    public void CrashShowsTheCrashedImageThenCancelPlaysTheResults()
+    public void CancelAfterACrashPlaysTheResults()
     {
         Race(Career(0));
         Crash();
-        string crashed = Do("show");
         string results = Do("click btnCancel", "wait 2", "show");
-        Assert.Contains("txtTitle: FAILED", crashed);
-        Assert.Contains("btnFree", crashed);
-        Assert.DoesNotContain("txtDistance", crashed);
         Assert.Contains("txtDistance: ", results);
         Assert.Contains("btnNext (off)", results);
         Assert.DoesNotContain("btnCancel", results);

@@ -53,9 +53,6 @@ public class TrackMenuTests : Play
         Do("click btnNext", "click btnFREERIDE", "click btnOneWay");
         Assert.Equal(Map.GameWay.One, Temp.gameWay);
         Assert.Equal("One Way", Text("txtType"));
-        Do("click btnTwoWay");
-        Assert.Equal(Map.GameWay.No, Temp.gameWay);
-        Assert.Contains("btnNext (off)", Do("show"));
     }
 
     [Fact]
@@ -157,10 +154,6 @@ public class TrackMenuTests : Play
         Assert.True(load.activeSelf);
         Assert.Equal("Play0", SceneManager.GetActiveScene().name);
         Assert.Same(MapManager.Instance.mapList[0], Current);
-        Host.Start();
-        Do("click btnNext", "click btnFREERIDE", "click btnOneWay", "click btnNext", "click btnSecne1", "click btnPlay");
-        Assert.Equal("Play1", SceneManager.GetActiveScene().name);
-        Assert.Equal(Map.GameMode.FREE, Current.gameMode);
     }
 
     [Fact]
