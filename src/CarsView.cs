@@ -432,9 +432,9 @@ public class CarsView : ViewMono {
                 h = last.Hour - now.Hour;
             }
             else{
-                // With equal hours the count starts from a full 24 and the minute step below may
-                // take one off.
-                h = 24;
+                // With equal hours on the same day the count starts from a full 24 and the minute
+                // step below may take one off; on the next day less than an hour is left.
+                h = now.Date == last.Date ? 24 : 0;
             }
             if(now.Minute > last.Minute){
                 m = 60 - now.Minute + last.Minute;

@@ -318,9 +318,9 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
     }
     public void BonusStart()
     {
-        if(PlayerManager.Instance.GetTickets(1))
+        if (ViewComponent.bonus.IsOK) 
         {
-            if (ViewComponent.bonus.IsOK) 
+            if(PlayerManager.Instance.GetTickets(1))
             {
                 Debug.Log(0);
                 ViewComponent.bonus.StartBonusGame();
@@ -427,10 +427,10 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
             return true;
         }
         else if(currTime.Day > PlayerManager.Instance.player.Day){
-            // remainHour + LastHour is always 24, so once the day is later the result rests on
-            // minute, then second, against the stored time. Example: stored 10:30:15, now 08:30:20
-            // on a later day gives true; 08:29:00 gives false.
-            int remainHour = 24 - currTime.Hour;
+            // remainHour is what was left of the sign day and LastHour the hours of today, so the sum
+            // passes 24 once a full day has gone by; at exactly 24 the minute, then second, decide.
+            // Example: stored 10:30:15, now 11:29:00 on the next day gives true; 10:29:00 gives false.
+            int remainHour = 24 - PlayerManager.Instance.player.Hour;
             int LastHour = currTime.Hour;
             if(remainHour + LastHour > 24){
                 return true;

@@ -79,7 +79,7 @@ public class PoliceCar : MonoBehaviour {
 
     /// <summary>
     /// Picks the lane from ro upward whose forward ray hit farthest, meaning the emptiest lane. A
-    /// lane that hit nothing keeps distance 0, so it counts as blocked. Ties go to the lower index.
+    /// lane that hit nothing counts the ray's full 1000. Ties go to the lower index.
     /// </summary>
     int Calu()
     {
@@ -152,11 +152,15 @@ public class PoliceCar : MonoBehaviour {
     {
         for (int i = 0; i < roadWays.Length; i++)
         {
-            // On a miss, Physics.Raycast leaves hit[i] default with distance 0, so that lane loses
-            // in Calu.
+            // On a miss, Physics.Raycast leaves hit[i] default with distance 0, so the lane is given
+            // the ray's full length and counts as clear in Calu.
             if (Physics.Raycast(roadWays[i].position, Vector3.forward, out hit[i], 1000, lm))
             {
                 Debug.DrawRay(roadWays[i].position, Vector3.forward * hit[i].distance, Color.red);
+            }
+            else
+            {
+                hit[i].distance = 1000;
             }
         }
     }

@@ -179,7 +179,8 @@ public class UIAnimation : MonoBehaviour {
     {
         float shakeTime = 0;
         yield return new WaitForSeconds(waitTime);
-        Vector3 from = Random.insideUnitSphere*0.3f;
+        Vector3 origin = tran.localPosition;
+        Vector3 from = origin + Random.insideUnitSphere*0.3f;
         Vector3 localPosition = tran.localPosition;
         // Runs at least one frame, even when time is zero.
         while (time >= 0)
@@ -192,7 +193,7 @@ public class UIAnimation : MonoBehaviour {
                 // A new target is picked every 0.05 seconds, restarting from the current position.
                 if (shakeTime >= 0.05f)
                 {
-                    from = Random.insideUnitSphere * 0.3f;
+                    from = origin + Random.insideUnitSphere * 0.3f;
                     shakeTime = 0;
                     localPosition = tran.localPosition;
                 }
@@ -200,6 +201,7 @@ public class UIAnimation : MonoBehaviour {
                 tran.localPosition = Vector3.Lerp(localPosition, from, 20 * shakeTime);
             }
         }
+        tran.localPosition = origin;
 
     }
 }

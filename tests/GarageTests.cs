@@ -259,7 +259,14 @@ public class GarageTests : Play
     public void ALaterSlotOpensADayAfterTheLastClaimAndPaysTicketAndCoins()
     {
         P.SignDay = 1;
-        var last = DateTime.Now.AddDays(-1).AddMinutes(-1);
+        // Yesterday at the end of this hour: the slot opens within the hour.
+        if (DateTime.Now.Minute == 59 && DateTime.Now.Second > 57) Thread.Sleep(3000);
+        var last = DateTime.Now.AddDays(-1);
+        (P.Year, P.Month, P.Day, P.Hour, P.Minute, P.Second) = (last.Year, last.Month, last.Day, last.Hour, 59, 59);
+        GameMgr.Instance.isShowSign = false;
+        Do("click btnBack", "click btnPlay");
+        Assert.StartsWith("00:", Text("txtSign1"));
+        last = DateTime.Now.AddDays(-1).AddMinutes(-1);
         (P.Year, P.Month, P.Day, P.Hour, P.Minute, P.Second) = (last.Year, last.Month, last.Day, last.Hour, last.Minute, last.Second);
         GameMgr.Instance.isShowSign = false;
         Do("click btnBack", "click btnPlay");

@@ -222,6 +222,7 @@ public class RaceTests : Play
         Do("wait 0.1");
         Assert.True(Car.cameraTransform.localPosition.magnitude > 0);
         Do("wait 1");
+        Assert.Equal(Vector3.zero, Car.cameraTransform.localPosition);
         Assert.True(Car.CurrentSpeed < 5);
         string shown = Do("show");
         Assert.True(shown.Contains("txtTitle: FAILED") && shown.Contains("btnFree") && shown.Contains("btnCancel"));
@@ -236,9 +237,10 @@ public class RaceTests : Play
         Assert.False(police.enabled);
         Do("wait 2.2");
         Assert.True(G.police && police.enabled);
-        float[] ahead = { 90, 30, 50, 40 };
+        // Lane 0 is left clear: its ray hits nothing.
+        float[] ahead = { 30, 50, 40 };
         var cars = new Cars();
-        for (int i = 0; i < 8; i++) cars.Add(Place(4 * (i % 4) - 6, ahead[i % 4] + 15 * (i / 4), 0));
+        for (int i = 0; i < 6; i++) cars.Add(Place(4 * (i % 3) - 2, ahead[i % 3] + 15 * (i / 3), 0));
         Assert.All(cars, c => Assert.Equal(AIType.Vertical, c.type));
         float gap = Pos.z - police.transform.position.z;
         Do("wait 4");
