@@ -17,7 +17,7 @@ public class CarAI : AI {
     /// </summary>
     private int lm = 1 << 2 | 1 << 10 | 1 << 13;
     private GameObject lightRed;
-    private GameObject lightYellow;
+    public GameObject lightYellow;
     private Vector3 dir;
     public float temp;
     public bool addSpeed;
@@ -249,6 +249,7 @@ public class CarAI : AI {
             lightYellow.SetActive(true);
             yield return new WaitForSeconds(0.1f);
             lightYellow.SetActive(false);
+            yield return new WaitForSeconds(0.1f);
         }
     }
 

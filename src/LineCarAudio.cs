@@ -33,7 +33,7 @@ public class LineCarAudio : MonoBehaviour {
 	public void SetUpEngineAudioSource (AudioClip clip)
 	{
 		source.clip = clip;
-		source.volume=1;
+		source.volume=volume;
 		source.loop = true;
 		// A random start point keeps several engines from sounding in phase.
 		source.time = Random.Range (0f, clip.length);

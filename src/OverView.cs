@@ -338,14 +338,14 @@ public class OverView : ViewMono
                     time = 0;
                     num--;
                     // Later stages start from an empty bar.
-                    start = Vector3.zero;
+                    start = new Vector3(0, 1, 1);
                 }
             }
             else
             {
                 yield return 1f;
                 time += Time.deltaTime;
-                levelImg.transform.localScale = Vector3.Lerp(Vector3.zero, Vector3.one, time / timer);
+                levelImg.transform.localScale = Vector3.Lerp(new Vector3(0, 1, 1), Vector3.one, time / timer);
 
                 if (levelImg.transform.localScale == Vector3.one)
                 {
