@@ -259,17 +259,18 @@ public class GarageTests : Play
     public void ALaterSlotOpensADayAfterTheLastClaimAndPaysTicketAndCoins()
     {
         P.SignDay = 1;
+        void ReopenSignedAt(DateTime last)
+        {
+            (P.Year, P.Month, P.Day, P.Hour, P.Minute, P.Second) = (last.Year, last.Month, last.Day, last.Hour, last.Minute, last.Second);
+            GameMgr.Instance.isShowSign = false;
+            Do("click btnBack", "click btnPlay");
+        }
         // Yesterday at the end of this hour: the slot opens within the hour.
         if (DateTime.Now.Minute == 59 && DateTime.Now.Second > 57) Thread.Sleep(3000);
-        var last = DateTime.Now.AddDays(-1);
-        (P.Year, P.Month, P.Day, P.Hour, P.Minute, P.Second) = (last.Year, last.Month, last.Day, last.Hour, 59, 59);
-        GameMgr.Instance.isShowSign = false;
-        Do("click btnBack", "click btnPlay");
+        DateTime yesterday = DateTime.Now.AddDays(-1);
+        ReopenSignedAt(new DateTime(yesterday.Year, yesterday.Month, yesterday.Day, yesterday.Hour, 59, 59));
         Assert.StartsWith("00:", Text("txtSign1"));
-        last = DateTime.Now.AddDays(-1).AddMinutes(-1);
-        (P.Year, P.Month, P.Day, P.Hour, P.Minute, P.Second) = (last.Year, last.Month, last.Day, last.Hour, last.Minute, last.Second);
-        GameMgr.Instance.isShowSign = false;
-        Do("click btnBack", "click btnPlay");
+        ReopenSignedAt(DateTime.Now.AddDays(-1).AddMinutes(-1));
         string shown = Do("show");
         Assert.Contains("btnSign1", shown);
         Assert.DoesNotContain("btnSign2", shown);
