@@ -26,12 +26,12 @@ public class Ads : MonoBehaviour
     }
 
     //奖励视屏广告
-    public void ShowRewordAds()
+    public void ShowRewardAds()
     {
         this.preTime = Time.time;
     }
 
-    public void ShowRewordAdsChartboost()
+    public void ShowRewardAdsChartboost()
     {
 
     }

@@ -34,11 +34,11 @@ public class AdsManager
         // the two reward paths.
         if (Random.Range(0, 2) == 0)
         {
-            Ads.ads.ShowRewordAds();
+            Ads.ads.ShowRewardAds();
         }
         else
         {
-            Ads.ads.ShowRewordAdsChartboost();
+            Ads.ads.ShowRewardAdsChartboost();
         }
     }
 

@@ -77,7 +77,7 @@ public class Bonus : MonoBehaviour {
         }
         StartCoroutine(AwardAnimation(imgBonus[index].rectTransform, index));
     }
-    IEnumerator StartRatate() {
+    IEnumerator StartRotate() {
         float time = 0f;
         float speed = UnityEngine.Random.Range(400, 600);
         float speedNow = 0;
@@ -90,9 +90,9 @@ public class Bonus : MonoBehaviour {
                 imgBonus[i].transform.Rotate(Vector3.forward * Time.deltaTime * speedNow);
             }
         }
-        CheceRotate();
+        CheckRotate();
     }
-    private void CheceRotate() {
+    private void CheckRotate() {
         int index = 0;
         for (int i = 0; i < imgBonus.Length; i++) {
             // Rotating variant: picks the tile whose direction from the marker is closest to the

@@ -70,7 +70,7 @@ public class CarAI : AI {
                 MoveVertical();
                 break;
             case AIType.Chanage:
-                MoveChanage();
+                MoveChange();
                 break;
         }
         t += Time.deltaTime;
@@ -136,7 +136,7 @@ public class CarAI : AI {
         transform.Translate(Vector3.forward * speed * Time.deltaTime);
     }
 
-    void MoveChanage()
+    void MoveChange()
     {
         timer += Time.deltaTime;
         // Setting restimer very high stops a second change from being picked while the car is

@@ -119,8 +119,8 @@ public class CarsView : ViewMono {
     /// The base class gets first chance at the button. The switch handles the rest, and the method
     /// always reports the button as handled.
     /// </summary>
-    protected override bool HandButton(GameObject btn){
-        if(base.HandButton(btn)){ return true; }
+    protected override bool HandleButton(GameObject btn){
+        if(base.HandleButton(btn)){ return true; }
             switch (btn.name)
             {
                 case btnBack        : 
@@ -373,13 +373,13 @@ public class CarsView : ViewMono {
         CarPos.gameObject.SetActive(false);
         // Scales the sign panel from zero to full size over 0.3 seconds. The car is hidden first
         // so it does not show over the panel.
-        UIAnimation.Instance.TransfromScale(ImgDict[imgSign].rectTransform, Vector3.zero, Vector3.one, 0.3f, 0);
+        UIAnimation.Instance.TransformScale(ImgDict[imgSign].rectTransform, Vector3.zero, Vector3.one, 0.3f, 0);
         ImgDict[imgSign].gameObject.SetActive(true);
 
         // Only four slots (0 to 3) exist on the panel. Claimed slots (i below num) show their
         // claimed mark, and the others show their countdown text.
         for(int i = 0; i <4; i++){
-            // btnSign + i builds "btnSign0" to "btnSign3", the names matched in HandButton.
+            // btnSign + i builds "btnSign0" to "btnSign3", the names matched in HandleButton.
             ButtonDict[btnSign + i ].gameObject.SetActive(false);
             TextDict["txtSign" + i].gameObject.SetActive(false);
             if(i < num){

@@ -16,7 +16,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
         UpdateTickets();
         ViewComponent.ShowPlayerLevel(PlayerManager.Instance.player.CurLevel, PlayerManager.Instance.player.CurrentExp, PlayerManager.Instance.player.needExp);
         // BGM starts only when no clip is loaded, so music already playing is not restarted.
-        if (SoundManager.Instance != null && SoundManager.Instance.musicAudioCSource.clip == null)
+        if (SoundManager.Instance != null && SoundManager.Instance.musicAudioSource.clip == null)
         {
             SoundManager.Instance.PlayBGM(MusicName.BGMName0);
             SoundManager.Instance.BGMVolume = 1f;
@@ -70,7 +70,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
                 GameManager.ShowAchievementsRequested(PlayerManager.Instance.MapLevel);
                 break;
             case ViewEvent.Set:
-                ViewPresenterMono<SetViewPresenter, SetView>.Instance.ShowSeting();
+                ViewPresenterMono<SetViewPresenter, SetView>.Instance.ShowSetting();
                 break;
 
             case ViewEvent.FreeCoins:

@@ -71,7 +71,7 @@ public class GameInfoView : ViewMono
         txtPassScoreLeft.gameObject.SetActive(false);
         txtPassScoreRight.gameObject.SetActive(false);
         imgGetProp.gameObject.SetActive(false);
-        // The pulse of the last ten seconds, off until BreforTen turns it on.
+        // The pulse of the last ten seconds, off until BeforeTen turns it on.
         changeScale = txtTime.gameObject.AddComponent<ChangeScale>();
         changeScale.enabled = false;
         gameObject.AddComponent<GameInfoViewPresenter>();
@@ -84,7 +84,7 @@ public class GameInfoView : ViewMono
     {
         Text txt = isRight ? txtPassScoreRight : txtPassScoreLeft;
         Vector3 from = isRight ? passRightPos : passLeftPos;
-        UIAnimation.Instance.TransfromPosition(txt.rectTransform, from, from + new Vector3(0, 100, 0), 0.5f);
+        UIAnimation.Instance.TransformPosition(txt.rectTransform, from, from + new Vector3(0, 100, 0), 0.5f);
     }
 
     /// <summary>
@@ -93,13 +93,13 @@ public class GameInfoView : ViewMono
     public void GetProp(int index)
     {
         imgGetProp.color = propColors[index];
-        UIAnimation.Instance.TransfromScale(imgGetProp.rectTransform, Vector3.one, Vector3.one * 2, 0.5f);
+        UIAnimation.Instance.TransformScale(imgGetProp.rectTransform, Vector3.one, Vector3.one * 2, 0.5f);
     }
 
     /// <summary>
     /// True shows the time and hides the distance; false the other way round.
     /// </summary>
-    public void ShowTimeOrDisantce(bool b)
+    public void ShowTimeOrDistance(bool b)
     {
         txtTime.gameObject.SetActive(b);
         txtDis.gameObject.SetActive(!b);

@@ -38,9 +38,9 @@ public class GameInfoViewPresenter : ViewPresenterMono<GameInfoViewPresenter, Ga
         ViewComponent.txtMiss.text = num.ToString();
     }
 
-    public void ShowTimeOrDisantce(bool b)
+    public void ShowTimeOrDistance(bool b)
     {
-        ViewComponent.ShowTimeOrDisantce(b);
+        ViewComponent.ShowTimeOrDistance(b);
     }
 
     public void SetImgColorBgColor(Color c)
@@ -92,7 +92,7 @@ public class GameInfoViewPresenter : ViewPresenterMono<GameInfoViewPresenter, Ga
     /// <summary>
     /// True turns on the scale pulse and a red time text; false stops the pulse and sets it green.
     /// </summary>
-    public void BreforTen(bool b)
+    public void BeforeTen(bool b)
     {
         if (b)
         {

@@ -14,7 +14,7 @@ public class GameInterfaceImp : GameInterface {
             GameMgr.Instance.lineCarControl.lineCarAudio.source.enabled = true;
             GameMgr.Instance.GamePause(true);
             ViewPresenterMono<OverViewPresenter, OverView>.Instance.HidePanel();
-            GameMgr.Instance.CotinueGame();
+            GameMgr.Instance.ContinueGame();
         } else {
             // In the Garage, isGetCoins chooses the given coins or one ticket; coins is ignored
             // for a ticket.

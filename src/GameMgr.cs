@@ -71,7 +71,7 @@ public class GameMgr
 
     Map map;
     bool timed;
-    bool breforTen;
+    bool beforeTen;
     float startZ;
     float spawnOffset;
     PoliceCar policeCar;
@@ -121,7 +121,7 @@ public class GameMgr
         miss = yellow = green = blue = 0;
         dis = highSpeed = currentSpeed = 0;
         paidCoins = paidExp = 0;
-        addTime = breforTen = false;
+        addTime = beforeTen = false;
         crashCar = null;
 
         // roadWay holds the route objects: 0 one-way, 1 two-way.
@@ -149,7 +149,7 @@ public class GameMgr
         // Career missions and time trial run against the clock; endless and free ride have none.
         timed = map.gameMode == Map.GameMode.MISS || map.gameMode == Map.GameMode.TIME;
         gameTime = map.passTime;
-        GameInfoViewPresenter.Instance.ShowTimeOrDisantce(timed);
+        GameInfoViewPresenter.Instance.ShowTimeOrDistance(timed);
         GameInfoViewPresenter.Instance.UpdateTime((int)gameTime);
         if (Mission(Map.GameType.Distance))
         {
@@ -211,11 +211,11 @@ public class GameMgr
                 gameTime += addTimeNum;
                 addTime = false;
             }
-            if (gameTime < 10 != breforTen)
+            if (gameTime < 10 != beforeTen)
             {
-                breforTen = gameTime < 10;
-                GameInfoViewPresenter.Instance.BreforTen(breforTen);
-                if (breforTen)
+                beforeTen = gameTime < 10;
+                GameInfoViewPresenter.Instance.BeforeTen(beforeTen);
+                if (beforeTen)
                 {
                     GamePlay.Instance.countDown.Play();
                 }
@@ -381,7 +381,7 @@ public class GameMgr
     /// The free continue after a crash: the car that was hit is taken away, the player's car is
     /// whole again and the run goes on.
     /// </summary>
-    public void CotinueGame()
+    public void ContinueGame()
     {
         if (crashCar)
         {
@@ -414,7 +414,7 @@ public class GameMgr
         if (b)
         {
             lineCarControl.lineCarAudio.source.Play();
-            if (breforTen)
+            if (beforeTen)
             {
                 GamePlay.Instance.countDown.Play();
             }

@@ -90,9 +90,9 @@ public class GameView : ViewMono
     {
         BTN(go, true);
     }
-    protected override bool HandButton(GameObject btn)
+    protected override bool HandleButton(GameObject btn)
     {
-        if (base.HandButton(btn))
+        if (base.HandleButton(btn))
             return true;
         switch (btn.name)
         {

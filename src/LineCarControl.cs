@@ -31,7 +31,7 @@ public class LineCarControl : MonoBehaviour
 
     public Transform shadow;
 
-    private GameObject gragerLight;
+    private GameObject garageLight;
 
     public Transform Body;
     [SerializeField]
@@ -112,8 +112,8 @@ public class LineCarControl : MonoBehaviour
         if (SceneManager.GetActiveScene().name != "Garage")
         {
             //获取车灯
-            gragerLight = transform.FindChild("Light").gameObject;
-            gragerLight.SetActive(false);
+            garageLight = transform.FindChild("Light").gameObject;
+            garageLight.SetActive(false);
 
             carLight = transform.FindChild("Body/CarLight").gameObject;
             carLight.gameObject.SetActive(false);
@@ -185,7 +185,7 @@ public class LineCarControl : MonoBehaviour
     public int m_GearNum;
     private float m_GearFactor;
     private float speedPointerAngleZ;
-    private float gearPoniterAngleZ;
+    private float gearPointerAngleZ;
     public float Revs;//转速
 
     //发生撞车碰撞的时候，
@@ -224,7 +224,7 @@ public class LineCarControl : MonoBehaviour
     /// </summary>
     public void Move(float steer, float accel, int brake)
     {
-        Vector3 v, bodyPositon;
+        Vector3 v, bodyPosition;
         int i;
         steer = Mathf.Clamp(steer, -1, 1);
         accel = Mathf.Clamp(accel, 0, 1);
@@ -389,9 +389,9 @@ public class LineCarControl : MonoBehaviour
 
 
             //镜头的变换
-            bodyPositon.x = bodyPositon.y = 0;
-            bodyPositon.z = camerZ;
-            cameraFollow1.localPosition = Vector3.Lerp(cameraFollow1.localPosition, bodyPositon, Time.deltaTime * 10);
+            bodyPosition.x = bodyPosition.y = 0;
+            bodyPosition.z = camerZ;
+            cameraFollow1.localPosition = Vector3.Lerp(cameraFollow1.localPosition, bodyPosition, Time.deltaTime * 10);
 
         }
 
@@ -423,31 +423,31 @@ public class LineCarControl : MonoBehaviour
         {
             // In gear 0 the needle moves from -70 toward 131 as the factor rises. In higher gears
             // it moves from that gear's angle toward -70.
-            gearPoniterAngleZ = Mathf.Lerp(131f, -70f, 1 - m_GearFactor);
+            gearPointerAngleZ = Mathf.Lerp(131f, -70f, 1 - m_GearFactor);
         }
         else if (m_GearNum == 1)
         {
-            gearPoniterAngleZ = Mathf.Lerp(gear1AngleZ, -70, m_GearFactor);
+            gearPointerAngleZ = Mathf.Lerp(gear1AngleZ, -70, m_GearFactor);
         }
         else if (m_GearNum == 2)
         {
-            gearPoniterAngleZ = Mathf.Lerp(gear2AngleZ, -70, m_GearFactor);
+            gearPointerAngleZ = Mathf.Lerp(gear2AngleZ, -70, m_GearFactor);
         }
         else if (m_GearNum == 3)
         {
-            gearPoniterAngleZ = Mathf.Lerp(gear3AngleZ, -70, m_GearFactor);
+            gearPointerAngleZ = Mathf.Lerp(gear3AngleZ, -70, m_GearFactor);
         }
         else if (m_GearNum == 4)
         {
-            gearPoniterAngleZ = Mathf.Lerp(gear4AngleZ, -70, m_GearFactor);
+            gearPointerAngleZ = Mathf.Lerp(gear4AngleZ, -70, m_GearFactor);
         }
         else if (m_GearNum == 5)
         {
-            gearPoniterAngleZ = Mathf.Lerp(gear5AngleZ, -70, m_GearFactor);
+            gearPointerAngleZ = Mathf.Lerp(gear5AngleZ, -70, m_GearFactor);
         }
 
         q.x = q.y = 0;
-        q.z = gearPoniterAngleZ;
+        q.z = gearPointerAngleZ;
         gearPointer.transform.localEulerAngles = q;
 
     }

@@ -188,10 +188,10 @@ public class MapView : ViewMono
     }
 
     //处理按钮
-    protected override bool HandButton(GameObject btn)
+    protected override bool HandleButton(GameObject btn)
     {
 
-        if (base.HandButton(btn))
+        if (base.HandleButton(btn))
         {
             return true;
         }
@@ -411,9 +411,9 @@ public class MapView : ViewMono
     }
 
 
-    public void ShowSelectByMode(bool onewayLocekd ,bool twowayLocked,float score,int OneWaylevel,int TwoWayLevel, Map current)
+    public void ShowSelectByMode(bool oneWayLocked ,bool twoWayLocked,float score,int oneWayLevel,int twoWayLevel, Map current)
     {
-        btnNextt.interactable =!onewayLocekd || !twowayLocked;
+        btnNextt.interactable =!oneWayLocked || !twoWayLocked;
         ImgDict[imgWaySelect].gameObject.SetActive(false);
         ImgDict[imgScene].gameObject.SetActive(false);
         ImgDict[imgWeather].gameObject.SetActive(false);
@@ -460,7 +460,7 @@ public class MapView : ViewMono
             switch (current.gameWay)
             {
                 case Map.GameWay.One:
-                    if (!onewayLocekd)
+                    if (!oneWayLocked)
                     {
                         if (current.gameMode != Map.GameMode.CAREER)
                         {
@@ -474,7 +474,7 @@ public class MapView : ViewMono
                    
                     break;
                 case Map.GameWay.Two:
-                   if (!twowayLocked)
+                   if (!twoWayLocked)
                     {
                         if (current.gameMode != Map.GameMode.CAREER)
                         {
@@ -505,11 +505,11 @@ public class MapView : ViewMono
 
             ButtonDict[btnOneWay].gameObject.SetActive(gameModeIndex > 0);
             ButtonDict[btnTwoWay].gameObject.SetActive(gameModeIndex > 0);
-            ButtonDict[btnOneWayLocked].gameObject.SetActive(onewayLocekd);
-            ButtonDict[btnTwoWayLocked].gameObject.SetActive(twowayLocked);
+            ButtonDict[btnOneWayLocked].gameObject.SetActive(oneWayLocked);
+            ButtonDict[btnTwoWayLocked].gameObject.SetActive(twoWayLocked);
 
-            TextDict[txtOneWayLocked].text = OneWaylevel.ToString();
-            TextDict[txtTwoWayLocked].text = TwoWayLevel.ToString();
+            TextDict[txtOneWayLocked].text = oneWayLevel.ToString();
+            TextDict[txtTwoWayLocked].text = twoWayLevel.ToString();
         
     }
 

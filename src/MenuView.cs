@@ -11,7 +11,7 @@ public class MenuView : ViewMono
     #region 按钮
 
     /// <summary>
-    /// Each constant must equal the button GameObject's name exactly, because HandButton switches
+    /// Each constant must equal the button GameObject's name exactly, because HandleButton switches
     /// on btn.name.
     /// </summary>
     public const string btnMore = "btnMore";
@@ -53,10 +53,10 @@ public class MenuView : ViewMono
 
     }
 
-    protected override bool HandButton(GameObject btn)
+    protected override bool HandleButton(GameObject btn)
     {
         // Buttons the base class handles are not matched again here.
-        if (base.HandButton(btn))
+        if (base.HandleButton(btn))
             return true;
         switch (btn.name)
         {

@@ -55,7 +55,7 @@ public class MenuViewPresenter : ViewPresenterMono<MenuViewPresenter, MenuView>
                 GameManager.ShowAchievementsRequested(PlayerManager.Instance.MapLevel);
                 break;
             case ViewEvent.Set:
-                SetViewPresenter.Instance.ShowSeting();
+                SetViewPresenter.Instance.ShowSetting();
                 break;
             case ViewEvent.FreeCoins:
                 // The flag is raised before the free-coin request starts.

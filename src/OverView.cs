@@ -86,9 +86,9 @@ public class OverView : ViewMono
     /// A true result from the base handler means the click was consumed there, and the switch below
     /// is skipped.
     /// </summary>
-    protected override bool HandButton(GameObject btn)
+    protected override bool HandleButton(GameObject btn)
     {
-        if (base.HandButton(btn))
+        if (base.HandleButton(btn))
         {
             return true;
         }
@@ -273,15 +273,15 @@ public class OverView : ViewMono
 
         UIAnimation.Instance.TransFontSize(TextDict[txtTitle], 100, txtTitleSize, 0.5f);
         yield return new WaitForSeconds(0.2f);
-        UIAnimation.Instance.TransfromPosition(ImgDict[imgDis].rectTransform, ImgDict[imgDis].rectTransform.position, imgDisPos, 0.3f);
+        UIAnimation.Instance.TransformPosition(ImgDict[imgDis].rectTransform, ImgDict[imgDis].rectTransform.position, imgDisPos, 0.3f);
         yield return new WaitForSeconds(0.2f);
-        UIAnimation.Instance.TransfromPosition(ImgDict[imgMiss].rectTransform, ImgDict[imgMiss].rectTransform.position, imgMissPos, 0.3f);
+        UIAnimation.Instance.TransformPosition(ImgDict[imgMiss].rectTransform, ImgDict[imgMiss].rectTransform.position, imgMissPos, 0.3f);
         yield return new WaitForSeconds(0.2f);
-        UIAnimation.Instance.TransfromPosition(ImgDict[imgHighSpeed].rectTransform, ImgDict[imgHighSpeed].rectTransform.position, imgHighSpeedPos, 0.3f);
+        UIAnimation.Instance.TransformPosition(ImgDict[imgHighSpeed].rectTransform, ImgDict[imgHighSpeed].rectTransform.position, imgHighSpeedPos, 0.3f);
         yield return new WaitForSeconds(0.2f);
-        UIAnimation.Instance.TransfromPosition(ImgDict[imgAward].rectTransform, ImgDict[imgAward].rectTransform.position, imgAwardPos, 0.3f);
+        UIAnimation.Instance.TransformPosition(ImgDict[imgAward].rectTransform, ImgDict[imgAward].rectTransform.position, imgAwardPos, 0.3f);
         yield return new WaitForSeconds(0.2f);
-        UIAnimation.Instance.TransfromPosition(ImgDict[imgTotalCoins].rectTransform, ImgDict[imgTotalCoins].rectTransform.position, imgTotalCoinsPos, 0.3f);
+        UIAnimation.Instance.TransformPosition(ImgDict[imgTotalCoins].rectTransform, ImgDict[imgTotalCoins].rectTransform.position, imgTotalCoinsPos, 0.3f);
         yield return new WaitForSeconds(0.2f);
         // The coin total counts up from 0 rather than from the previous total.
         UIAnimation.Instance.TransFontNum(TextDict[txtCoins], 0, coinsTemp, 0.5f);

@@ -23,9 +23,9 @@ public class PauseView : ViewMono
         dropControl.onValueChanged.AddListener(DropControlChange);
         gameObject.AddComponent<PauseViewPresenter>();
     }
-    protected override bool HandButton(GameObject btn)
+    protected override bool HandleButton(GameObject btn)
     {
-        if (base.HandButton(btn))
+        if (base.HandleButton(btn))
         {
             return true;
         }

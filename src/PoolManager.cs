@@ -33,7 +33,7 @@ public class PoolManager : Single<PoolManager>
         return go;
     }
 
-    public void HideObjet(GameObject go)
+    public void HideObject(GameObject go)
     {
         go.SetActive(false);
     }

@@ -17,7 +17,7 @@ public class PopularizeView : ViewMono
         base.Awake();
         gameObject.AddComponent<PopularizeViewPresenter>();
     }
-    protected override bool HandButton(GameObject btn)
+    protected override bool HandleButton(GameObject btn)
     {
         // The base handler is never called here, and the click sound plays for every button.
         switch (btn.name)

@@ -28,9 +28,9 @@ public class SetView : ViewMono
         dropControl.onValueChanged.AddListener(DropControlChange);
         gameObject.AddComponent<SetViewPresenter>();
     }
-    protected override bool HandButton(GameObject btn)
+    protected override bool HandleButton(GameObject btn)
     {
-        if (base.HandButton(btn))
+        if (base.HandleButton(btn))
         {
             return true;
         }

@@ -37,7 +37,7 @@ public class SetViewPresenter : ViewPresenterMono<SetViewPresenter,SetView> {
     /// The dropdowns are set directly from the stored values, so a saved camera or control type
     /// must be a valid dropdown index.
     /// </summary>
-    public void ShowSeting() {
+    public void ShowSetting() {
         ViewComponent.ShowSetWindow();
         ViewComponent.UpdateSound(SetManager.Instance.SoundMute);			
        	ViewComponent.UpdateMirrors(SetManager.Instance.UseMirrors);		

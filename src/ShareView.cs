@@ -38,9 +38,9 @@ public class ShareView : ViewMono
         }
     }
 
-    protected override bool HandButton(GameObject btn)
+    protected override bool HandleButton(GameObject btn)
     {
-        if (base.HandButton(btn))
+        if (base.HandleButton(btn))
         {
             return true;
         }

@@ -8,13 +8,13 @@ using UnityEngine;
 public class SoundManager : SingleMono<SoundManager>
 {
     public string ResDir = "Audio/";
-    public AudioSource musicAudioCSource;
+    public AudioSource musicAudioSource;
     private AudioSource effectAudioSource;
 
     public float BGMVolume
     {
-        get { return musicAudioCSource.volume; }
-        set { musicAudioCSource.volume = value; }
+        get { return musicAudioSource.volume; }
+        set { musicAudioSource.volume = value; }
     }
 
     protected override void Awake()
@@ -26,9 +26,9 @@ public class SoundManager : SingleMono<SoundManager>
         }
         base.Awake();
         DontDestroyOnLoad(gameObject);
-        musicAudioCSource = gameObject.AddComponent<AudioSource>();
-        musicAudioCSource.playOnAwake = false;
-        musicAudioCSource.loop = true;
+        musicAudioSource = gameObject.AddComponent<AudioSource>();
+        musicAudioSource.playOnAwake = false;
+        musicAudioSource.loop = true;
         effectAudioSource = gameObject.AddComponent<AudioSource>();
         effectAudioSource.playOnAwake = false;
     }
@@ -55,9 +55,9 @@ public class SoundManager : SingleMono<SoundManager>
     /// </summary>
     public void PlayBGM(string name)
     {
-        musicAudioCSource.clip = Load(name);
-        musicAudioCSource.mute = SetManager.Instance.SoundMute;
-        musicAudioCSource.Play();
+        musicAudioSource.clip = Load(name);
+        musicAudioSource.mute = SetManager.Instance.SoundMute;
+        musicAudioSource.Play();
     }
 
     /// <summary>
@@ -65,8 +65,8 @@ public class SoundManager : SingleMono<SoundManager>
     /// </summary>
     public void PlayBGM()
     {
-        musicAudioCSource.mute = SetManager.Instance.SoundMute;
-        if (!musicAudioCSource.isPlaying) musicAudioCSource.Play();
+        musicAudioSource.mute = SetManager.Instance.SoundMute;
+        if (!musicAudioSource.isPlaying) musicAudioSource.Play();
     }
 
     /// <summary>
@@ -74,7 +74,7 @@ public class SoundManager : SingleMono<SoundManager>
     /// </summary>
     public void StopBGM()
     {
-        musicAudioCSource.Stop();
-        musicAudioCSource.clip = null;
+        musicAudioSource.Stop();
+        musicAudioSource.clip = null;
     }
 }

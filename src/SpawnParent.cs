@@ -29,7 +29,7 @@ public class SpawnParent : MonoBehaviour
     {
         for (int i = 0; i < spawnProp.Length; i++)
         {
-            spawnProp[i].Spwan();
+            spawnProp[i].Spawn();
         }
     }
 }

@@ -12,7 +12,7 @@ public class SpawnProp : MonoBehaviour
         restime = Random.Range(5f, 10f);
     }
 
-    public void Spwan()
+    public void Spawn()
     {
         time += Time.deltaTime;
         if (time > restime)

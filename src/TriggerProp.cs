@@ -30,7 +30,7 @@ public class TriggerProp : MonoBehaviour
                     ViewPresenterMono<GameInfoViewPresenter, GameInfoView>.Instance.UpdateBlue(GameMgr.Instance.targetBlue - GameMgr.Instance.blue);
                     break;
             }
-            PoolManager.Instance.HideObjet(gameObject);
+            PoolManager.Instance.HideObject(gameObject);
             // Runs after the counters change, so the check sees the new totals.
             GameMgr.Instance.CheckPass();
         }

@@ -38,21 +38,21 @@ public class UIAnimation : MonoBehaviour {
     /// <summary>
     /// 位置移动动画
     /// </summary>
-    public void TransfromPosition(RectTransform rct, Vector3 from, Vector3 to, float time, float waitTime = 0) {
+    public void TransformPosition(RectTransform rct, Vector3 from, Vector3 to, float time, float waitTime = 0) {
         StartCoroutine(TransPos(rct, from, to, time, waitTime));
     }
 
     /// <summary>
     /// 颜色渐变动画
     /// </summary>
-    public void TransfromColor(Image img, Color from, Color to, float time, float waitTime = 0)
+    public void TransformColor(Image img, Color from, Color to, float time, float waitTime = 0)
     {
         StartCoroutine(TransColor(img, from, to, time, waitTime));
     }
     /// <summary>
     /// 大小变化动画
     /// </summary>
-    public void TransfromScale(RectTransform rct, Vector3 from, Vector3 to, float time, float waitTime = 0)
+    public void TransformScale(RectTransform rct, Vector3 from, Vector3 to, float time, float waitTime = 0)
     {
         StartCoroutine(TransScale(rct, from, to, time, waitTime));
     }

@@ -64,9 +64,9 @@ public class UIGameStart : MonoBehaviour
         if (MapManager.Instance.currentMap.gameMode == Map.GameMode.MISS)
         {
             // Slides the mission banner from missiontemp back to its captured position.
-            UIAnimation.Instance.TransfromPosition(mission, mission.position, missionGotoPos, 0.3f, 0);
+            UIAnimation.Instance.TransformPosition(mission, mission.position, missionGotoPos, 0.3f, 0);
             yield return new WaitForSeconds(0.5f);
-            UIAnimation.Instance.TransfromScale(missionScale, Vector3.zero, Vector3.one, 0.3f);
+            UIAnimation.Instance.TransformScale(missionScale, Vector3.zero, Vector3.one, 0.3f);
             yield return new WaitForSeconds(0.5f);
 
 
@@ -122,7 +122,7 @@ public class UIGameStart : MonoBehaviour
                     Txtovertake.text += "S";
                     yield return new WaitForSeconds(0.1f);
 
-                    UIAnimation.Instance.TransfromPosition(time, time.position, timeGotoPos, 0.6f);
+                    UIAnimation.Instance.TransformPosition(time, time.position, timeGotoPos, 0.6f);
                     yield return new WaitForSeconds(0.6f);
 
                     txtovertakes.gameObject.SetActive(true);
@@ -138,15 +138,15 @@ public class UIGameStart : MonoBehaviour
                         imgs[j].gameObject.SetActive(true);
                     }
 
-                    UIAnimation.Instance.TransfromPosition(imgs[0], imgs[0].transform.position, v[0], 0.5f, 0);
+                    UIAnimation.Instance.TransformPosition(imgs[0], imgs[0].transform.position, v[0], 0.5f, 0);
                     yield return new WaitForSeconds(0.5f);
-                    UIAnimation.Instance.TransfromPosition(imgs[1], imgs[1].transform.position, v[1], 0.5f, 0);
+                    UIAnimation.Instance.TransformPosition(imgs[1], imgs[1].transform.position, v[1], 0.5f, 0);
                     yield return new WaitForSeconds(0.5f);
-                    UIAnimation.Instance.TransfromPosition(imgs[2], imgs[2].transform.position, v[2], 0.5f, 0);
+                    UIAnimation.Instance.TransformPosition(imgs[2], imgs[2].transform.position, v[2], 0.5f, 0);
                     yield return new WaitForSeconds(0.5f);
 
                     time.gameObject.SetActive(true);
-                    UIAnimation.Instance.TransfromPosition(time, time.position, timeGotoPos, 0.5f, 0);
+                    UIAnimation.Instance.TransformPosition(time, time.position, timeGotoPos, 0.5f, 0);
                     yield return new WaitForSeconds(0.5f);
 
                     break;
@@ -154,15 +154,15 @@ public class UIGameStart : MonoBehaviour
                     keepYourEyes.gameObject.SetActive(true);
                     // Pulses twice between 1.2 and 0.8 scale; the final 0.7 s wait leaves a pause
                     // before the timer moves in.
-                    UIAnimation.Instance.TransfromScale(keepYourEyes.rectTransform, keepYourEyes.rectTransform.localScale, new Vector3(1.2f, 1.2f, 1.2f), 0.2f);
+                    UIAnimation.Instance.TransformScale(keepYourEyes.rectTransform, keepYourEyes.rectTransform.localScale, new Vector3(1.2f, 1.2f, 1.2f), 0.2f);
                     yield return new WaitForSeconds(0.2f);
-                    UIAnimation.Instance.TransfromScale(keepYourEyes.rectTransform, keepYourEyes.rectTransform.localScale, new Vector3(0.8f, 0.8f, 0.8f), 0.2f);
+                    UIAnimation.Instance.TransformScale(keepYourEyes.rectTransform, keepYourEyes.rectTransform.localScale, new Vector3(0.8f, 0.8f, 0.8f), 0.2f);
                     yield return new WaitForSeconds(0.2f);
-                    UIAnimation.Instance.TransfromScale(keepYourEyes.rectTransform, keepYourEyes.rectTransform.localScale, new Vector3(1.2f, 1.2f, 1.2f), 0.2f);
+                    UIAnimation.Instance.TransformScale(keepYourEyes.rectTransform, keepYourEyes.rectTransform.localScale, new Vector3(1.2f, 1.2f, 1.2f), 0.2f);
                     yield return new WaitForSeconds(0.2f);
-                    UIAnimation.Instance.TransfromScale(keepYourEyes.rectTransform, keepYourEyes.rectTransform.localScale, new Vector3(0.8f, 0.8f, 0.8f), 0.2f);
+                    UIAnimation.Instance.TransformScale(keepYourEyes.rectTransform, keepYourEyes.rectTransform.localScale, new Vector3(0.8f, 0.8f, 0.8f), 0.2f);
                     yield return new WaitForSeconds(0.7f);
-                    UIAnimation.Instance.TransfromPosition(time, time.position, timeGotoPos, 0.7f);
+                    UIAnimation.Instance.TransformPosition(time, time.position, timeGotoPos, 0.7f);
                     yield return new WaitForSeconds(0.7f);
                     imgDisbg.gameObject.SetActive(true);
                     break;

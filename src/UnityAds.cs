@@ -26,7 +26,7 @@ public class UnityAds : MonoBehaviour
     /// This leaves zoneId as "rewardedVideo" for later calls, including ShowAds, then reports
     /// false.
     /// </summary>
-    public bool ShowRewordAds()
+    public bool ShowRewardAds()
     {
         zoneId = "rewardedVideo";
         return false;

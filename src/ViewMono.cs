@@ -56,7 +56,7 @@ public class ViewMono : MonoBehaviour
                     Debug.LogError(" Button has key");
                 }
                 // btn is a fresh local on each pass, so each listener reports its own button.
-                btn.onClick.AddListener(() => { HandButton(btn.gameObject); });
+                btn.onClick.AddListener(() => { HandleButton(btn.gameObject); });
                 ButtonDict.Add(btn.name, btn);
             }
         }
@@ -114,7 +114,7 @@ public class ViewMono : MonoBehaviour
     /// 执行默认逻辑
     /// 如果有委托，委托不执行父物体的逻辑,子物体执行逻辑
     /// </summary>
-    protected virtual bool HandButton(GameObject btn)
+    protected virtual bool HandleButton(GameObject btn)
     {
         //执行默认逻辑
         if (OnSendMessage == null)

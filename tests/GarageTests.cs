@@ -170,7 +170,7 @@ public class GarageTests : Play
     {
         Do("click btnSet", "click btnSound", "click btnMirrors", "pick dropCamera 2", "pick dropControl 1");
         var view = SetViewPresenter.Instance.ViewComponent;
-        Assert.True(SetManager.Instance.SoundMute && SoundManager.Instance.musicAudioCSource.mute);
+        Assert.True(SetManager.Instance.SoundMute && SoundManager.Instance.musicAudioSource.mute);
         Assert.Same(view.Off, GameObject.Find("btnSound").GetComponent<Image>().sprite);
         Assert.True(SetManager.Instance.UseMirrors);
         Assert.Same(view.On, GameObject.Find("btnMirrors").GetComponent<Image>().sprite);

@@ -13,7 +13,7 @@ public class LaunchTests : Play
         Assert.Contains("txtSpeedLevel: LV1", shown);
         Assert.Contains("btnSign0", shown);
         Assert.Contains("txtSign1: ", shown);
-        Assert.Equal(MusicName.BGMName0, SoundManager.Instance.musicAudioCSource.clip.name);
-        Assert.True(SoundManager.Instance.musicAudioCSource.isPlaying);
+        Assert.Equal(MusicName.BGMName0, SoundManager.Instance.musicAudioSource.clip.name);
+        Assert.True(SoundManager.Instance.musicAudioSource.isPlaying);
     }
 }
