@@ -14,7 +14,7 @@ public class AdsWL
 
     public static bool bUpdateImageToBtn = false;
 
-    private void Reset2()
+    private void ResetRet()
     {
         ret = -1;
     }
@@ -34,7 +34,7 @@ public class AdsWL
     /// </summary>
     public IEnumerator getAds()
     {
-        Reset2();
+        ResetRet();
 
         yield return null;
     }

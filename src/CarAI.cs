@@ -15,7 +15,7 @@ public class CarAI : AI {
     /// <summary>
     /// Raycast mask covering layers 2, 10 and 13 only; other layers never slow or speed this car.
     /// </summary>
-    private int lm = 1 << 2 | 1 << 10 | 1 << 13;
+    private int layerMask = 1 << 2 | 1 << 10 | 1 << 13;
     private GameObject lightRed;
     public GameObject lightYellow;
     private Vector3 dir;
@@ -257,7 +257,7 @@ public class CarAI : AI {
     {
         RaycastHit hit;
         // Blocked within 10 units ahead, it slows; followed within 10 units behind, it speeds up.
-        if (Physics.Raycast(transform.position, transform.forward, out hit, 10, lm))
+        if (Physics.Raycast(transform.position, transform.forward, out hit, 10, layerMask))
         {
             minSpeed = true;
         }
@@ -265,7 +265,7 @@ public class CarAI : AI {
         {
             minSpeed = false;
         }
-        if (Physics.Raycast(transform.position, -transform.forward, out hit, 10, lm))
+        if (Physics.Raycast(transform.position, -transform.forward, out hit, 10, layerMask))
         {
             addSpeed = true;
         }

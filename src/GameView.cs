@@ -29,17 +29,17 @@ public class GameView : ViewMono
     {
         base.InitPanel();
 
-        // Every button in ButtonDict gets press and release listeners, including ones BTN has no
-        // case for; those send nothing.
+        // Every button in ButtonDict gets press and release listeners, including ones
+        // SendButtonEvent has no case for; those send nothing.
         foreach (var item in ButtonDict.Values)
         {
-            var btJiQiRen = item.gameObject.AddComponent<EventTriggerListener>();
-            btJiQiRen.onDown = OnDown;
-            btJiQiRen.onUp = OnUp;
+            var listener = item.gameObject.AddComponent<EventTriggerListener>();
+            listener.onDown = OnDown;
+            listener.onUp = OnUp;
         }
         imgFull = ImgDict["imgFull"];
     }
-    private void BTN(GameObject go, bool b)
+    private void SendButtonEvent(GameObject go, bool b)
     {
         // Dispatch goes by GameObject name, so renaming a button in the scene stops its events
         // without an error. The W, G and A variants share the Brake and Throttle events.
@@ -84,11 +84,11 @@ public class GameView : ViewMono
     }
     void OnUp(GameObject go)
     {
-        BTN(go, false);
+        SendButtonEvent(go, false);
     }
     void OnDown(GameObject go)
     {
-        BTN(go, true);
+        SendButtonEvent(go, true);
     }
     protected override bool HandleButton(GameObject btn)
     {

@@ -157,7 +157,7 @@ public class OverView : ViewMono
     {
         ImgDict[imgCrashed].gameObject.SetActive(false);
         ImgDict[imgOver].gameObject.SetActive(true);
-        CluAni(false);
+        StartUIAni(false);
         SoundManager.Instance.PlayAudio(MusicName.Failed);
     }
     /// <summary>
@@ -205,7 +205,7 @@ public class OverView : ViewMono
             ImgDict[imgBroken].gameObject.SetActive(false);
             TextDict[txtTitle].text = "COMPLETE";
             ButtonDict[btnNext].interactable = true;
-            CluAni(true);
+            StartUIAni(true);
             SoundManager.Instance.PlayAudio(MusicName.Success);
         }
         else
@@ -217,7 +217,7 @@ public class OverView : ViewMono
             {
                 ImgDict[imgOver].gameObject.SetActive(true);
                 ImgDict[imgCrashed].gameObject.SetActive(false);
-                CluAni(false);
+                StartUIAni(false);
             }
             else
             {
@@ -233,12 +233,12 @@ public class OverView : ViewMono
         // Passes false to GamePause. What false means is decided by GameMgr.
         ButtonDict[btnNext].interactable = false;
         ImgDict[imgOver].gameObject.SetActive(true);
-        CluAni(false);
+        StartUIAni(false);
         TextDict[txtTitle].text = "FAILED";
         GameMgr.Instance.GamePause(false);
     }
 
-    private void CluAni(bool win)
+    private void StartUIAni(bool win)
     {
         StartCoroutine(UIAni(win));
     }

@@ -9,7 +9,7 @@ public class OverViewPresenter : ViewPresenterMono<OverViewPresenter, OverView>
             case ViewEvent.Next:
 
                 // The next map loads only from the interstitial's callback.
-                Ads.ads.showAdMobInterstitialOnly(Load1);
+                Ads.ads.showAdMobInterstitialOnly(LoadNextMap);
                 break;
             case ViewEvent.Restart:
                 
@@ -79,7 +79,7 @@ public class OverViewPresenter : ViewPresenterMono<OverViewPresenter, OverView>
         }
     }
 
-    private void Load1()
+    private void LoadNextMap()
     {
         ViewComponent.load.gameObject.SetActive(true);
         // Advances by Id, so Id must match the map's index in mapList. With 5 maps, Ids 0–3 load

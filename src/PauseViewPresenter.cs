@@ -11,11 +11,11 @@ public class PauseViewPresenter : ViewPresenterMono<PauseViewPresenter, PauseVie
                 // reloads the current scene after an interstitial.
                 if (((int) o) == 0)
                 {
-                    GameManager.ExitMenu(Load0);
+                    GameManager.ExitMenu(LoadMenu);
                 }
                 else
                 {
-                    Ads.ads.showAdMobInterstitialOnly(Load1);
+                    Ads.ads.showAdMobInterstitialOnly(ReloadScene);
                 }
 
                 break;
@@ -35,9 +35,9 @@ public class PauseViewPresenter : ViewPresenterMono<PauseViewPresenter, PauseVie
                 break;
             case ViewEvent.CameraChange:
                 // For camera and control changes, o must be a boxed int or the cast throws.
-                var ti = (int) o;
-                SetManager.Instance.CameraType = ti;
-                SetDefCamera(ti);
+                var cameraIndex = (int) o;
+                SetManager.Instance.CameraType = cameraIndex;
+                SetDefCamera(cameraIndex);
                 break;
             case ViewEvent.ControlChange:
                 var tl = (int) o;
@@ -67,12 +67,12 @@ public class PauseViewPresenter : ViewPresenterMono<PauseViewPresenter, PauseVie
         }
     }
 
-    private void Load0()
+    private void LoadMenu()
     {
         SceneManager.LoadScene(0);
     }
 
-    private void Load1()
+    private void ReloadScene()
     {
         // The load overlay is activated before the scene load begins.
         ViewComponent.load.gameObject.SetActive(true);

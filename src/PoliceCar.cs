@@ -23,26 +23,26 @@ public class PoliceCar : MonoBehaviour {
     Quaternion target;
     public LineCarControl player;
     float steer;
-    int ro;
+    int firstLane;
     public AudioSource audio;
     RaycastHit[] hit=new RaycastHit[4];
     float dis;
     float d=10;
 
-    int lm = 1 << 2 | 1 << 10 | 1 << 13;
+    int layerMask = 1 << 2 | 1 << 10 | 1 << 13;
 
     /// <summary>
-    /// ro is the first lane Calu considers. On two-way maps it skips lanes 0 and 1, the oncoming
+    /// firstLane is the first lane ChooseLane considers. On two-way maps it skips lanes 0 and 1, the oncoming
     /// ones.
     /// </summary>
     void Start () {
         if (MapManager.Instance.currentMap.gameWay == Map.GameWay.Two)
         {
-            ro = 2;
+            firstLane = 2;
         }
         else
         {
-            ro = 0;
+            firstLane = 0;
         }
         audio.Play();
 	}
@@ -61,11 +61,11 @@ public class PoliceCar : MonoBehaviour {
         {
             d = 10;
             speed += Time.deltaTime * 5;
-            Vector3 rot = transform.position;
+            Vector3 roadPos = transform.position;
             // Only road's z follows, 2 units behind the car. Its x stays fixed.
-            rot.x = road.position.x;
-            rot.z = transform.position.z - 2;
-            road.position = rot;
+            roadPos.x = road.position.x;
+            roadPos.z = transform.position.z - 2;
+            road.position = roadPos;
             t += Time.deltaTime;
             if (t > 0.2f)
             {
@@ -73,20 +73,20 @@ public class PoliceCar : MonoBehaviour {
                 RayHit();
             }
         }
-        Calu();
+        ChooseLane();
         Move();
 	}
 
     /// <summary>
-    /// Picks the lane from ro upward whose forward ray hit farthest, meaning the emptiest lane. A
+    /// Picks the lane from firstLane upward whose forward ray hit farthest, meaning the emptiest lane. A
     /// lane that hit nothing counts the ray's full 1000. Ties go to the lower index.
     /// </summary>
-    int Calu()
+    int ChooseLane()
     {
-        // hit must have at least as many entries as roadWays, and both must have more than ro.
-        float s = hit[ro].distance;
-        int key = ro;
-        for (int i = ro; i < hit.Length; i++)
+        // hit must have at least as many entries as roadWays, and both must have more than firstLane.
+        float s = hit[firstLane].distance;
+        int key = firstLane;
+        for (int i = firstLane; i < hit.Length; i++)
         {
             if (hit[i].distance> s)
             {
@@ -153,8 +153,8 @@ public class PoliceCar : MonoBehaviour {
         for (int i = 0; i < roadWays.Length; i++)
         {
             // On a miss, Physics.Raycast leaves hit[i] default with distance 0, so the lane is given
-            // the ray's full length and counts as clear in Calu.
-            if (Physics.Raycast(roadWays[i].position, Vector3.forward, out hit[i], 1000, lm))
+            // the ray's full length and counts as clear in ChooseLane.
+            if (Physics.Raycast(roadWays[i].position, Vector3.forward, out hit[i], 1000, layerMask))
             {
                 Debug.DrawRay(roadWays[i].position, Vector3.forward * hit[i].distance, Color.red);
             }

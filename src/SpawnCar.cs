@@ -28,11 +28,11 @@ public class SpawnCar : MonoBehaviour
             // At the aiNum cap, no car is spawned, but the timer still resets.
             if (PoolW.Instance.caraiActive.Count < GameMgr.Instance.aiNum)
             {
-                CarAI go = PoolW.Instance.GetAICar();
-                go.transform.position = transform.position;
-                go.transform.rotation = transform.rotation;
-                go.way = way;
-                go.BeforeGetObject(); 
+                CarAI car = PoolW.Instance.GetAICar();
+                car.transform.position = transform.position;
+                car.transform.rotation = transform.rotation;
+                car.way = way;
+                car.BeforeGetObject(); 
             }
 
             timer = 0;

@@ -21,7 +21,7 @@ public class UIGameStart : MonoBehaviour
     /// Holds the final positions of imgs, so imgs may have at most three entries; the Prop case
     /// also reads imgs[0] to imgs[2], so it needs exactly three.
     /// </summary>
-    private Vector3[] v = new Vector3[3];
+    private Vector3[] imgGotoPos = new Vector3[3];
     void Start()
     {
         // Captures the editor-placed final positions before the elements are moved to their start
@@ -34,9 +34,9 @@ public class UIGameStart : MonoBehaviour
 
         for (int i = 0; i < imgs.Length; i++)
         {
-            v[i] = imgs[i].position;
+            imgGotoPos[i] = imgs[i].position;
             // imgPos must be at least as long as imgs; each icon starts at its imgPos spot and
-            // later slides back to v[i].
+            // later slides back to imgGotoPos[i].
             imgs[i].position = imgPos[i].position;
             imgs[i].gameObject.SetActive(false);
         }
@@ -138,11 +138,11 @@ public class UIGameStart : MonoBehaviour
                         imgs[j].gameObject.SetActive(true);
                     }
 
-                    UIAnimation.Instance.TransformPosition(imgs[0], imgs[0].transform.position, v[0], 0.5f, 0);
+                    UIAnimation.Instance.TransformPosition(imgs[0], imgs[0].transform.position, imgGotoPos[0], 0.5f, 0);
                     yield return new WaitForSeconds(0.5f);
-                    UIAnimation.Instance.TransformPosition(imgs[1], imgs[1].transform.position, v[1], 0.5f, 0);
+                    UIAnimation.Instance.TransformPosition(imgs[1], imgs[1].transform.position, imgGotoPos[1], 0.5f, 0);
                     yield return new WaitForSeconds(0.5f);
-                    UIAnimation.Instance.TransformPosition(imgs[2], imgs[2].transform.position, v[2], 0.5f, 0);
+                    UIAnimation.Instance.TransformPosition(imgs[2], imgs[2].transform.position, imgGotoPos[2], 0.5f, 0);
                     yield return new WaitForSeconds(0.5f);
 
                     time.gameObject.SetActive(true);
