@@ -46,7 +46,7 @@ public class Bonus : MonoBehaviour {
             time += Time.deltaTime;
             // The curve is evaluated over 0..1 of the spin; subtracting 1 makes the speed negative
             // while the curve is below 1, so a curve ending at 1 brings the reel to a stop.
-            speedNow = (ac.Evaluate((time / ((float)v))) - 1) * speed;
+            speedNow = (ac.Evaluate(time / v) - 1) * speed;
             for (int i = 0; i < imgBonus.Length; i++) {
                 imgBonus[i].rectTransform.Translate(Vector3.left * Time.deltaTime * speedNow);            
             }
@@ -85,7 +85,7 @@ public class Bonus : MonoBehaviour {
         while (time <= v) {
             yield return null;
             time += Time.deltaTime;
-            speedNow = (ac.Evaluate((time / ((float)v))) - 1) * speed;
+            speedNow = (ac.Evaluate(time / v) - 1) * speed;
             for (int i = 0; i < imgBonus.Length; i++) {
                 imgBonus[i].transform.Rotate(Vector3.forward * Time.deltaTime * speedNow);
             }

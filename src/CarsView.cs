@@ -244,8 +244,7 @@ public class CarsView : ViewMono {
         DestroyCar();
         // id indexes GameContext prefabs and must be in range. The old instance is destroyed first
         // so only one car sits under CarPos.
-        GameObject obj = Instantiate(GameContext.gameContext.prefabs[id].gameObject) as GameObject;
-        CurrCarObj = obj;
+        CurrCarObj = Instantiate(GameContext.gameContext.prefabs[id].gameObject);
         // The prefab must have both an AudioListener and a Rigidbody, or these calls throw. The
         // listener is disabled so the display car does not add a second listener to the scene.
         // Kinematic keeps physics from moving it.

@@ -31,7 +31,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
     {
         base.HidePanel();
         // The settings panel is hidden too, so it does not stay over the next screen.
-        ViewPresenterMono<SetViewPresenter, SetView>.Instance.HidePanel();
+        SetViewPresenter.Instance.HidePanel();
     }
 
     protected override void Execute(ViewEvent ve, object o)
@@ -46,14 +46,14 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
 
             case ViewEvent.Back:
                 HidePanel();
-                ViewPresenterMono<MenuViewPresenter, MenuView>.Instance.ShowPanel();
+                MenuViewPresenter.Instance.ShowPanel();
                 break;
             case ViewEvent.Next:
                 // This panel is hidden before the map panel and its selections are shown.
                 HidePanel();
-                ViewPresenterMono<MapViewPresenter, MapView>.Instance.ShowPanel();
-                ViewPresenterMono<MapViewPresenter, MapView>.Instance.ShowSelectByCar();
-                ViewPresenterMono<MapViewPresenter, MapView>.Instance.ShowSelectByMode();
+                MapViewPresenter.Instance.ShowPanel();
+                MapViewPresenter.Instance.ShowSelectByCar();
+                MapViewPresenter.Instance.ShowSelectByMode();
         
                 break;
 
@@ -70,7 +70,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
                 GameManager.ShowAchievementsRequested(PlayerManager.Instance.MapLevel);
                 break;
             case ViewEvent.Set:
-                ViewPresenterMono<SetViewPresenter, SetView>.Instance.ShowSetting();
+                SetViewPresenter.Instance.ShowSetting();
                 break;
 
             case ViewEvent.FreeCoins:
@@ -113,8 +113,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
                 break;
             case ViewEvent.Upgrade:
                 // o is the upgrade index passed to Upgrade.
-                int i = (int)o;
-                Upgrade(i);
+                Upgrade((int)o);
                 break;
             case ViewEvent.Bonus:
                 BonusStart();
@@ -122,7 +121,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
 
         }
         // Runs after every event, including ones that hide this panel.
-        SoundManager.Instance.PlayAudio("click");
+        SoundManager.Instance.PlayAudio(MusicName.click);
     }
     public void ShowCurrCar()
     {
@@ -169,21 +168,21 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
         // below zero here.
         if (PlayerManager.Instance.player.Coins < CarManager.Instance.currentCar.price)
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("NOT Enough Coins");
+            TipViewPresenter.Instance.UpdateTipMessage("NOT Enough Coins");
             return;
         }
         CarManager.Instance.currentCar.Locked = false;
         ViewComponent.Lock = CarManager.Instance.currentCar.Locked;
         PlayerManager.Instance.player.Coins -= CarManager.Instance.currentCar.price;
         UpdateCoin();
-        ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Unlock Success");
+        TipViewPresenter.Instance.UpdateTipMessage("Unlock Success");
     }
     void ShowColorPanel()
     {
         // Locked cars cannot open the colour panel, so ApplyColor only follows for unlocked cars.
         if (CarManager.Instance.currentCar.Locked)
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Locked");
+            TipViewPresenter.Instance.UpdateTipMessage("Locked");
             return;
         }
         ViewComponent.OnBtnShowColor();
@@ -211,7 +210,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
     {
         if (CarManager.Instance.currentCar.Locked)
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Locked");
+            TipViewPresenter.Instance.UpdateTipMessage("Locked");
             return;
         }
         // A level equal to this car's speed table length is the top level. The cost comes from
@@ -219,7 +218,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
         // every car. Example: level 2 costs maxspeed[2] and becomes 3.
         if (CarManager.Instance.currentCar.SpeedLevel == GameData.carSpeed[CarManager.Instance.currentCar.id].Length)
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Highest Level");
+            TipViewPresenter.Instance.UpdateTipMessage("Highest Level");
             return;
         }
         // The level only rises when GetCoins returns true.
@@ -228,22 +227,22 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
             CarManager.Instance.currentCar.SpeedLevel++;
             ViewComponent.UpdateInfo(CarManager.Instance.currentCar);
             ViewComponent.UpdatePlayerCoin(PlayerManager.Instance.player.Coins);
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Upgrade Success");
+            TipViewPresenter.Instance.UpdateTipMessage("Upgrade Success");
             return;
         }
-        ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("NOT Enough Coins");
+        TipViewPresenter.Instance.UpdateTipMessage("NOT Enough Coins");
     }
     void UpBrake()
     {
         if (CarManager.Instance.currentCar.Locked)
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Locked");
+            TipViewPresenter.Instance.UpdateTipMessage("Locked");
             return;
         }
         // Same rule as UpSpeed, using carBrake for the cap and brake for the cost.
         if (CarManager.Instance.currentCar.BrakeLevel == GameData.carBrake[CarManager.Instance.currentCar.id].Length)
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Highest Level");
+            TipViewPresenter.Instance.UpdateTipMessage("Highest Level");
             return;
         }
         if (PlayerManager.Instance.GetCoins(GameData.brake[CarManager.Instance.currentCar.BrakeLevel]))
@@ -251,22 +250,22 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
             CarManager.Instance.currentCar.BrakeLevel++;
             ViewComponent.UpdateInfo(CarManager.Instance.currentCar);
             ViewComponent.UpdatePlayerCoin(PlayerManager.Instance.player.Coins);
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Upgrade Success");
+            TipViewPresenter.Instance.UpdateTipMessage("Upgrade Success");
             return;
         }
-        ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("NOT Enough Coins");
+        TipViewPresenter.Instance.UpdateTipMessage("NOT Enough Coins");
     }
     void UpFuel()
     {
         if (CarManager.Instance.currentCar.Locked)
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Locked");
+            TipViewPresenter.Instance.UpdateTipMessage("Locked");
             return;
         }
         // Same rule as UpSpeed, using carFuel for the cap and fuel for the cost.
         if (CarManager.Instance.currentCar.FuelLevel == GameData.carFuel[CarManager.Instance.currentCar.id].Length)
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Highest Level");
+            TipViewPresenter.Instance.UpdateTipMessage("Highest Level");
             return;
         }
         if (PlayerManager.Instance.GetCoins(GameData.fuel[CarManager.Instance.currentCar.FuelLevel]))
@@ -274,22 +273,22 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
             CarManager.Instance.currentCar.FuelLevel++;
             ViewComponent.UpdateInfo(CarManager.Instance.currentCar);
             ViewComponent.UpdatePlayerCoin(PlayerManager.Instance.player.Coins);
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Upgrade Success");
+            TipViewPresenter.Instance.UpdateTipMessage("Upgrade Success");
             return;
         }
-        ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("NOT Enough Coins");
+        TipViewPresenter.Instance.UpdateTipMessage("NOT Enough Coins");
     }
     void UpAcc()
     {
         if (CarManager.Instance.currentCar.Locked)
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Locked");
+            TipViewPresenter.Instance.UpdateTipMessage("Locked");
             return;
         }
         // Same rule as UpSpeed, using carAcc for the cap and acc for the cost.
         if (CarManager.Instance.currentCar.AccLevel == GameData.carAcc[CarManager.Instance.currentCar.id].Length)
         {
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Highest Level");
+            TipViewPresenter.Instance.UpdateTipMessage("Highest Level");
             return;
         }
         if (PlayerManager.Instance.GetCoins(GameData.acc[CarManager.Instance.currentCar.AccLevel]))
@@ -297,10 +296,10 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
             CarManager.Instance.currentCar.AccLevel++;
             ViewComponent.UpdateInfo(CarManager.Instance.currentCar);
             ViewComponent.UpdatePlayerCoin(PlayerManager.Instance.player.Coins);
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Upgrade Success");
+            TipViewPresenter.Instance.UpdateTipMessage("Upgrade Success");
             return;
         }
-        ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("NOT Enough Coins");
+        TipViewPresenter.Instance.UpdateTipMessage("NOT Enough Coins");
     }
     public void ApplyColor()
     {
@@ -309,12 +308,12 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
         {
             UpdateCoin();
             CarManager.Instance.currentCar.Color = CarManager.Instance.currentColor;
-            ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Success");
+            TipViewPresenter.Instance.UpdateTipMessage("Success");
             // Same call that opened the colour panel in ShowColorPanel.
             ViewComponent.OnBtnShowColor();
             return;
         }
-        ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("NOT Enough Coins");
+        TipViewPresenter.Instance.UpdateTipMessage("NOT Enough Coins");
     }
     public void BonusStart()
     {
@@ -371,29 +370,29 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
             case 1:
             PlayerManager.Instance.AddTickets(1);
             PlayerManager.Instance.AddCoins(2000);
-            ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.UpdateCoin();
+            CarsViewPresenter.Instance.UpdateCoin();
             break;
             case 2:
             PlayerManager.Instance.AddTickets(1);
             PlayerManager.Instance.AddCoins(5000);
-            ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.UpdateCoin();
+            CarsViewPresenter.Instance.UpdateCoin();
             break;
             case 3:
             PlayerManager.Instance.AddTickets(2);
             PlayerManager.Instance.AddCoins(7000);
-            ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.UpdateCoin();
+            CarsViewPresenter.Instance.UpdateCoin();
             break;
             case 4:
             PlayerManager.Instance.AddCoins(2000);
-            ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.UpdateCoin();
+            CarsViewPresenter.Instance.UpdateCoin();
             break;
             case 5:
             PlayerManager.Instance.AddCoins(5000);
-            ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.UpdateCoin();
+            CarsViewPresenter.Instance.UpdateCoin();
             break;
             case 6:
             PlayerManager.Instance.AddCoins(10000);
-            ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.UpdateCoin();
+            CarsViewPresenter.Instance.UpdateCoin();
             break;
         }
         UpdateTickets();

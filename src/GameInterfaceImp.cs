@@ -13,21 +13,21 @@ public class GameInterfaceImp : GameInterface {
             GamePlay.Instance.countDown.enabled = true;
             GameMgr.Instance.lineCarControl.lineCarAudio.source.enabled = true;
             GameMgr.Instance.GamePause(true);
-            ViewPresenterMono<OverViewPresenter, OverView>.Instance.HidePanel();
+            OverViewPresenter.Instance.HidePanel();
             GameMgr.Instance.ContinueGame();
         } else {
             // In the Garage, isGetCoins chooses the given coins or one ticket; coins is ignored
             // for a ticket.
             if (GameMgr.Instance.isGetCoins) {
                 PlayerManager.Instance.AddCoins(coins);
-                ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Got " + coins + " Coins.");
-                ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.UpdateCoin();
-                ViewPresenterMono<MapViewPresenter, MapView>.Instance.UpdateCoins();
+                TipViewPresenter.Instance.UpdateTipMessage("Got " + coins + " Coins.");
+                CarsViewPresenter.Instance.UpdateCoin();
+                MapViewPresenter.Instance.UpdateCoins();
             } else {
                 PlayerManager.Instance.AddTickets(1);
-                ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Got " + 1 + " Ticket.");
-                ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.UpdateTickets();
-                ViewPresenterMono<MapViewPresenter, MapView>.Instance.UpdateTickets();
+                TipViewPresenter.Instance.UpdateTipMessage("Got " + 1 + " Ticket.");
+                CarsViewPresenter.Instance.UpdateTickets();
+                MapViewPresenter.Instance.UpdateTickets();
             }
         }
 

@@ -24,7 +24,7 @@ public class GamePlay : MonoBehaviour {
         GameMgr.Instance.over = false;
 
         // The player car prefab is picked by the selected car's id, which must index prefabs.
-        GameObject player = Instantiate(GameContext.gameContext.prefabs[CarManager.Instance.currentCar.id].gameObject,transform.position,transform.rotation) as GameObject;
+        GameObject player = Instantiate(GameContext.gameContext.prefabs[CarManager.Instance.currentCar.id].gameObject,transform.position,transform.rotation);
         spawnParent.play = player;
         GameMgr.Instance.lineCarControl = player.GetComponent<LineCarControl>();
         GameMgr.Instance.spawnParent = spawnParent;

@@ -12,12 +12,10 @@ public class GameViewPresenter :ViewPresenterMono<GameViewPresenter,GameView>
         switch (ve)
         {
             case ViewEvent.Left:
-                bool lf = (bool)o;
-                UseLeftController(lf);
+                UseLeftController((bool)o);
                 break;
             case ViewEvent.Right:
-                bool rf = (bool)o;
-                UseRightController(rf);
+                UseRightController((bool)o);
                 break;
             case ViewEvent.Brake:
                 SetBrakeState((bool)o);
@@ -31,15 +29,14 @@ public class GameViewPresenter :ViewPresenterMono<GameViewPresenter,GameView>
                 HidePanel();
                 GamePlay.Instance.countDown.enabled = false;
                 GameMgr.Instance.lineCarControl.lineCarAudio.source.enabled = false;
-                GameManager.GamePause(ViewPresenterMono<PauseViewPresenter,PauseView>.Instance.ShowPanel);
+                GameManager.GamePause(PauseViewPresenter.Instance.ShowPanel);
                 break;
             case ViewEvent.Full:
                 UseFull((bool)o);
                 break;
             case ViewEvent.CameraChange:
-                bool f = (bool)o;
                 // Camera changes only on true, but the click sound plays either way.
-                if (f)
+                if ((bool)o)
                 {
                     GameMgr.Instance.SetCameraParent();
                 }

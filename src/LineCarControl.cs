@@ -238,8 +238,7 @@ public class LineCarControl : MonoBehaviour
                 //重置摄影机位置
                 v.y = v.z = 0;
                 //倾斜
-                var vv = cameraTransform.localPosition;
-                v.x = Mathf.Lerp(vv.x, steer * 0.12f, Time.deltaTime * 10);
+                v.x = Mathf.Lerp(cameraTransform.localPosition.x, steer * 0.12f, Time.deltaTime * 10);
                 cameraTransform.localPosition = v;
                 cameraTransform.localRotation = Quaternion.Lerp(cameraTransform.localRotation, Quaternion.Euler(0, 0, -steer * 8), Time.deltaTime * 2);
                 // Shake radius grows with speed, e.g. 50 m/s gives 0.00125.
@@ -518,8 +517,7 @@ public class LineCarControl : MonoBehaviour
         if (col.gameObject.tag == "AI")
         {
             // The integer Range excludes the upper bound, so this gives 0 or 1 with equal chance.
-            int ii = UnityEngine.Random.Range(0, 2);
-            if (ii == 1)
+            if (UnityEngine.Random.Range(0, 2) == 1)
             {
                 SoundManager.Instance.PlayAudio(MusicName.medium_horn_0);
             }
@@ -528,8 +526,7 @@ public class LineCarControl : MonoBehaviour
                 SoundManager.Instance.PlayAudio(MusicName.medium_horn_1);
             }
             SoundManager.Instance.PlayAudio(MusicName.ZQ, this.transform.position);
-            float aiCarSpeed = 0;
-            aiCarSpeed = col.gameObject.GetComponent<CarAI>().speed;
+            float aiCarSpeed = col.gameObject.GetComponent<CarAI>().speed;
 
 
             // A hit only ends the run if the player is more than 10 faster than the AI car, or the

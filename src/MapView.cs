@@ -306,7 +306,7 @@ public class MapView : ViewMono
         
         TextDict[txtLevel].text = level.ToString();
         
-        ImgDict[imgLevel].fillAmount = (float)currentExp/(float)currentNeedExp;
+        ImgDict[imgLevel].fillAmount = currentExp/currentNeedExp;
     }
 
     public void ShowMap(Map currentMap)
@@ -379,11 +379,9 @@ public class MapView : ViewMono
 		else
 		{
 			selectMapImgs[id].sprite = ok;
-			selectMapImgs[id].transform.localScale = v;
+			selectMapImgs[id].transform.localScale = Vector3.one;
 		}
 	}
-
-    Vector3 v=Vector3.one;
 
 
     //选取地图响应的按钮的点击事件

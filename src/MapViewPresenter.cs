@@ -51,12 +51,11 @@ public class MapViewPresenter : ViewPresenterMono<MapViewPresenter,MapView> {
 			ShowSelectByScene();
 			break;
 			case ViewEvent.Back:
-            int value=(int)o;
 			// A payload of 0 leaves this menu for the car menu; any other value stays here and
 			// redraws the car and mode selection.
-			if (value == 0) {
+			if ((int)o == 0) {
 				HidePanel();
-				ViewPresenterMono<CarsViewPresenter,CarsView>.Instance.ShowPanel();
+				CarsViewPresenter.Instance.ShowPanel();
 			}
 			else {
 				ShowSelectByCar();
@@ -95,8 +94,7 @@ public class MapViewPresenter : ViewPresenterMono<MapViewPresenter,MapView> {
        		GameManager.ShowAchievementsRequested(PlayerManager.Instance.MapLevel);
 			break;
 			case ViewEvent.UnLocked:
-			int id2=(int)o;
-			UnLockedMap(id2);
+			UnLockedMap((int)o);
 			break;
 		case ViewEvent.FreeCoins:
 			// The flag is set before the free-coins request so the result can be recognised when
@@ -351,9 +349,9 @@ public class MapViewPresenter : ViewPresenterMono<MapViewPresenter,MapView> {
 				default:
 					break;			
 			}	
-			ViewPresenterMono<TipViewPresenter,TipView>.Instance.UpdateTipMessage("Unlocked Succeed");
+			TipViewPresenter.Instance.UpdateTipMessage("Unlocked Succeed");
 		}else{
-			ViewPresenterMono<TipViewPresenter,TipView>.Instance.UpdateTipMessage("NOT Enough Coins");
+			TipViewPresenter.Instance.UpdateTipMessage("NOT Enough Coins");
 		}
 	}
 	private void Load(){

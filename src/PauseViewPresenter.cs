@@ -40,8 +40,7 @@ public class PauseViewPresenter : ViewPresenterMono<PauseViewPresenter, PauseVie
                 SetDefCamera(cameraIndex);
                 break;
             case ViewEvent.ControlChange:
-                var tl = (int) o;
-                SetManager.Instance.ControlType = tl;
+                SetManager.Instance.ControlType = (int) o;
                 SetDefController();
                 break;
             case ViewEvent.Rank:

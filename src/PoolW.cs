@@ -38,7 +38,7 @@ public class PoolW : Single<PoolW>
         else
         {
             GameObject prefab = ResManager.Instance.LoadPrefab(carPaths[Random.Range(0, carPaths.Length)]) as GameObject;
-            car = (Object.Instantiate(prefab) as GameObject).GetComponent<CarAI>();
+            car = Object.Instantiate(prefab).GetComponent<CarAI>();
         }
         caraiActive.Add(car);
         return car;

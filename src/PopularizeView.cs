@@ -29,7 +29,7 @@ public class PopularizeView : ViewMono
                 OnSendMessage.Invoke(ViewEvent.Game3, index);
                 break;
         }
-        SoundManager.Instance.PlayAudio("click");
+        SoundManager.Instance.PlayAudio(MusicName.click);
         return true;
     }
     public override void ShowPanel()

@@ -21,12 +21,10 @@ public class SetViewPresenter : ViewPresenterMono<SetViewPresenter,SetView> {
 			ViewComponent.UpdateMirrors(SetManager.Instance.UseMirrors);			
 			break;			
 			case ViewEvent.CameraChange:
-			int valueCamera=(int)o;
-			SetManager.Instance.CameraType	=	valueCamera;
+			SetManager.Instance.CameraType	=	(int)o;
 			break;
             case ViewEvent.ControlChange:
-			int valueContral=(int)o;
-			SetManager.Instance.ControlType=valueContral;
+			SetManager.Instance.ControlType=(int)o;
 			break;
     }
     }

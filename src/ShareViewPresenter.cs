@@ -7,7 +7,7 @@ public class ShareViewPresenter : ViewPresenterMono<ShareViewPresenter, ShareVie
     protected override void InitPanel()
     {
         base.InitPanel();
-        shareView = ViewComponent as ShareView;
+        shareView = ViewComponent;
     }
 
     public void ShowPanelAndMore()

@@ -19,15 +19,15 @@ public class TriggerProp : MonoBehaviour
                     GameMgr.Instance.yellow++;
                     // Shows the remaining count. Example: target 10, collected 3 shows 7; it goes
                     // negative after the target is passed.
-                    ViewPresenterMono<GameInfoViewPresenter, GameInfoView>.Instance.UpdateYellow(GameMgr.Instance.targetYellow - GameMgr.Instance.yellow);
+                    GameInfoViewPresenter.Instance.UpdateYellow(GameMgr.Instance.targetYellow - GameMgr.Instance.yellow);
                     break;
                 case 1:
                     GameMgr.Instance.green++;
-                    ViewPresenterMono<GameInfoViewPresenter, GameInfoView>.Instance.UpdateGreen(GameMgr.Instance.targetGreen - GameMgr.Instance.green);
+                    GameInfoViewPresenter.Instance.UpdateGreen(GameMgr.Instance.targetGreen - GameMgr.Instance.green);
                     break;
                 case 2:
                     GameMgr.Instance.blue++;
-                    ViewPresenterMono<GameInfoViewPresenter, GameInfoView>.Instance.UpdateBlue(GameMgr.Instance.targetBlue - GameMgr.Instance.blue);
+                    GameInfoViewPresenter.Instance.UpdateBlue(GameMgr.Instance.targetBlue - GameMgr.Instance.blue);
                     break;
             }
             PoolManager.Instance.HideObject(gameObject);

@@ -67,8 +67,7 @@ public class ViewMono : MonoBehaviour
     {
         if (ButtonDict.ContainsKey(key))
         {
-            Button btn = ButtonDict[key];
-            return btn;
+            return ButtonDict[key];
         }
         return null;
     }
@@ -128,8 +127,7 @@ public class ViewMono : MonoBehaviour
     {
         if (ButtonDict.ContainsKey(key))
         {
-            Button btn = ButtonDict[key];
-            btn.interactable = flag;
+            ButtonDict[key].interactable = flag;
         }
     }
 
@@ -137,8 +135,7 @@ public class ViewMono : MonoBehaviour
     {
         if (ButtonDict.ContainsKey(key))
         {
-            Button btn = ButtonDict[key];
-            btn.gameObject.SetActive(flag);
+            ButtonDict[key].gameObject.SetActive(flag);
         }
     }
 
@@ -146,8 +143,7 @@ public class ViewMono : MonoBehaviour
     {
         if (ImgDict.ContainsKey(key))
         {
-            Image img = ImgDict[key];
-            img.gameObject.SetActive(flag);
+            ImgDict[key].gameObject.SetActive(flag);
         }
     }
 

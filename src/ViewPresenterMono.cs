@@ -16,8 +16,7 @@ public class ViewPresenterMono <T,T2>:MonoBehaviour
     
     protected virtual void Awake() {
         ViewComponent = gameObject.GetComponent<T2>();
-        T self = gameObject.GetComponent<T>();
-        Instance =self;
+        Instance = gameObject.GetComponent<T>();
         // InitPanel needs ViewComponent, so it runs after the view is fetched. An override that
         // skips the base call never receives view events.
         InitPanel();
