@@ -3,14 +3,12 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The garage (issue 4): menu, car shop, upgrades, paint, sign-in, bonus reel, rewards, settings.</summary>
+/// <summary>The garage: menu, car shop, upgrades, paint, sign-in, bonus reel, rewards, settings.</summary>
 public class GarageTests : Play
 {
     static Player P => PlayerManager.Instance.player;
     static Car Current => CarManager.Instance.currentCar;
     static Color Paint => CarsViewPresenter.Instance.ViewComponent.CurrCarObj.GetComponent<PlayShare>().bodyMaterial.GetColor("_DiffuseColor");
-
-    // ---- jobs -------------------------------------------------------------------------------
 
     [Fact]
     public void MenuButtonsOpenTheirPanelsAndReachTheSdk()
@@ -202,8 +200,6 @@ public class GarageTests : Play
         PopularizeViewPresenter.Instance.ShowPanel();
         Assert.Null(Text("txtTgName"));
     }
-
-    // ---- rules ------------------------------------------------------------------------------
 
     [Fact]
     public void SpendingWithoutEnoughSaysSoAndChangesNothing()
