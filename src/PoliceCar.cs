@@ -32,8 +32,8 @@ public class PoliceCar : MonoBehaviour {
     int layerMask = 1 << 2 | 1 << 10 | 1 << 13;
 
     /// <summary>
-    /// firstLane is the first lane ChooseLane considers. On two-way maps it skips lanes 0 and 1, the oncoming
-    /// ones.
+    /// firstLane is the first lane ChooseLane considers. On two-way maps it skips lanes 0 and 1,
+    /// the oncoming ones.
     /// </summary>
     void Start () {
         if (MapManager.Instance.currentMap.gameWay == Map.GameWay.Two)
@@ -78,12 +78,13 @@ public class PoliceCar : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Picks the lane from firstLane upward whose forward ray hit farthest, meaning the emptiest lane. A
-    /// lane that hit nothing counts the ray's full 1000. Ties go to the lower index.
+    /// Picks the lane from firstLane upward whose forward ray hit farthest, meaning the emptiest
+    /// lane. A lane that hit nothing counts the ray's full 1000. Ties go to the lower index.
     /// </summary>
     int ChooseLane()
     {
-        // hit must have at least as many entries as roadWays, and both must have more than firstLane.
+        // hit must have at least as many entries as roadWays, and both must have more entries than
+        // firstLane.
         float s = hit[firstLane].distance;
         int key = firstLane;
         for (int i = firstLane; i < hit.Length; i++)
