@@ -2,19 +2,11 @@ using System;
 
 public class ShareViewPresenter : ViewPresenterMono<ShareViewPresenter, ShareView>
 {
-    private ShareView shareView;
-
-    protected override void InitPanel()
-    {
-        base.InitPanel();
-        shareView = ViewComponent;
-    }
-
     public void ShowPanelAndMore()
     {
         // The panel is shown first, then its yes/no buttons are hidden.
         ShowPanel();
-        shareView.HideYesNo();
+        ViewComponent.HideYesNo();
     }
 
     protected override void Execute(ViewEvent ve, object o)
